@@ -1,0 +1,146 @@
+using AutoMapper;
+using LinqKit;
+using Zentato.Inspection.Common.Accessor.Interface;
+using Zentato.Inspection.Model;
+using Zentato.Inspection.Model.Entities;
+using Zentato.Inspection.Repository;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace Zentato.Inspection.Service
+{
+    public class TdevMaintenanceTemplateService : ITdevMaintenanceTemplateService
+    {
+        private readonly ITdevMaintenanceTemplateRepository _repository;
+        private readonly IMapper _mapper;
+        private readonly IClaimsAccessor _claims;
+        public TdevMaintenanceTemplateService(IClaimsAccessor claims, ITdevMaintenanceTemplateRepository repository, IMapper mapper)
+        {
+            _repository = repository;
+            _mapper = mapper;
+            _claims = claims;
+        }
+
+        public async Task CreateOneAsync(TdevMaintenanceTemplateViewModel viewModel)
+        {
+            var content = _mapper.Map<TDEV_MaintenanceTemplate>(viewModel);
+            content.C_ID = Guid.NewGuid().ToString();
+            content.C_CreateBy = _claims.ApiUserId;
+            content.D_CreateOn = DateTime.Now;
+            content.C_Status = "1";
+            _repository.Create(content);
+            var result = await _repository.SaveAsync();
+            if (!result)
+            {
+                throw new Exception("创建失败");
+            }
+        }
+        public async Task DeleteAsync(Guid id)
+        {
+            var content = await _repository.GetByIdAsync(id);
+            if (content == null)
+            {
+                throw new Exception("数据库中没有此数据");
+            }
+            content.C_LastUpdatedBy = _claims.ApiUserId;
+            content.D_LastUpdatedOn = DateTime.Now;
+            content.C_Status = "0";
+            _repository.Update(content);
+
+            var result = await _repository.SaveAsync();
+            if (!result)
+            {
+                throw new Exception("删除失败");
+            }
+
+        }
+
+        public async Task DeleteAsync(string code)
+        {
+            var items = await _repository.GetByConditionAsync(C => C.C_ID == code);
+            var content = items.FirstOrDefault();
+            if (content == null)
+            {
+                throw new Exception("没有此数据");
+            }
+            content.C_LastUpdatedBy = _claims.ApiUserId;
+            content.D_LastUpdatedOn = DateTime.Now;
+            content.C_Status = "0";
+            _repository.Update(content);
+            var result = await _repository.SaveAsync();
+            if (!result)
+            {
+                throw new Exception("删除失败");
+            }
+
+
+        }
+        public async Task<IEnumerable<TdevMaintenanceTemplateViewModel>> GetAllAsync()
+        {
+            var pagedList = await _repository.GetAllAsync();
+            var contentDtoList = _mapper.Map<IEnumerable<TdevMaintenanceTemplateViewModel>>(pagedList.Where(i => i.C_Status == "1").ToList());
+            return contentDtoList.ToList();
+        }
+
+        public async Task<IEnumerable<TdevMaintenanceTemplateViewModel>> GetConditionAsync(TdevMaintenanceTemplateSearchModel searchModel)
+        {
+            ExpressionStarter<TDEV_MaintenanceTemplate> predicate = PredicateBuilder.New<TDEV_MaintenanceTemplate>(true);
+            if (!string.IsNullOrEmpty(searchModel.C_Status))
+                predicate = predicate.And(i => i.C_Status.Equals(searchModel.C_Status));
+            if (!string.IsNullOrEmpty(searchModel.C_DevTempCode))
+                predicate = predicate.And(i => i.C_DevTempCode.Equals(searchModel.C_DevTempCode));
+            if (!string.IsNullOrEmpty(searchModel.C_StoreCode))
+            {   
+                // 公共数据标记，添加信息"public"
+                if(searchModel.IsPublic)
+                    predicate = predicate.And(i => i.C_StoreCode.Equals(searchModel.C_StoreCode) ||i.C_StoreCode.Equals("public"));
+                else
+                    predicate = predicate.And(i => i.C_StoreCode.Equals(searchModel.C_StoreCode));
+            }
+            if (!string.IsNullOrEmpty(searchModel.C_Type))
+                predicate = predicate.And(i => i.C_Type.Equals(searchModel.C_Type));
+            if (!string.IsNullOrEmpty(searchModel.C_ID))
+                predicate = predicate.And(i => i.C_ID.Equals(searchModel.C_ID));
+            if (!string.IsNullOrEmpty(searchModel.C_Name))
+                predicate = predicate.And(i => i.C_Name.Contains(searchModel.C_Name));
+
+
+            PageData<TDEV_MaintenanceTemplate> list = await _repository.GetPageAsync(
+                    predicate,
+                    "-D_CreateOn"
+                , searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
+
+            searchModel.TotalCount = list.Totals;
+            var dtoList = _mapper.Map<List<TdevMaintenanceTemplateViewModel>>(list.Rows);
+
+
+            return dtoList;
+        }
+        public async Task<TdevMaintenanceTemplateViewModel> GetByIdAsync(Guid id)
+        {
+            var content = await _repository.GetByIdAsync(id);
+            var contentDto = _mapper.Map<TdevMaintenanceTemplateViewModel>(content);
+            return contentDto;
+        }
+        public async Task UpdateAsync(string code, TdevMaintenanceTemplateUpdateModel updateModel)
+        {
+            var items = await _repository.GetByConditionAsync(C => C.C_ID == code);
+            var content = items.FirstOrDefault();
+            if (content == null)
+            {
+                throw new Exception("没有此数据");
+            }
+            content.C_LastUpdatedBy = _claims.ApiUserId;
+            content.D_LastUpdatedOn = DateTime.Now;
+            _mapper.Map(updateModel, content, typeof(TdevMaintenanceTemplateUpdateModel), typeof(TDEV_MaintenanceTemplate));
+            _repository.Update(content);
+            var result = await _repository.SaveAsync();
+            if (!result)
+            {
+                throw new Exception("更新失败");
+            }
+        }
+    }
+}

@@ -1,0 +1,92 @@
+using System;
+using System.Threading.Tasks;
+using System.Collections.Generic;
+using System.Linq.Expressions;
+using LinqKit;
+using Zentato.Inspection.Service.Interface;
+using AutoMapper;
+using Microsoft.Extensions.Configuration;
+using Zentato.Inspection.Common.Accessor.Interface;
+using Zentato.Inspection.Repository;
+using Zentato.Inspection.Model.ViewModel;
+using Zentato.Inspection.Model.Entities;
+using Zentato.Inspection.Repository.Interface;
+using Zentato.Inspection.Model.SearchModel;
+namespace Zentato.Inspection.Service
+{
+    public class TispSpotRouteService : ITispSpotRouteService
+    {
+        private readonly ITispSpotRouteRepository _repository;
+        private readonly IMapper _mapper;
+        private readonly IClaimsAccessor _claims;
+        public TispSpotRouteService(IClaimsAccessor claims, ITispSpotRouteRepository repository, IMapper mapper)
+        {
+            _repository = repository;
+            _mapper = mapper;
+            _claims = claims;
+        }
+
+        /// <summary>
+        /// 创建巡检路径点位关联
+        /// </summary>
+        public async Task CreateSpotsRoutesAsync(TispSpotRouteCreateViewModel viewModel)
+        {
+            foreach (var routeId in viewModel.routeIdList)
+            {
+                await _repository.DeleteByRouteIdAsync(routeId);
+                foreach (var spotId in viewModel.spotIdList)
+                {
+                    TISP_SpotRoute spotRoute = new TISP_SpotRoute()
+                    {
+                        C_SpotCode = spotId,
+                        C_RouteCode = routeId,
+                        C_CreateBy = _claims.ApiUserId,
+                        D_CreateOn = DateTime.Now,
+                        C_LastUpdatedBy = _claims.ApiUserId,
+                        D_LastUpdatedOn = DateTime.Now,
+                        C_Status = '1'
+                    };                  
+                    _repository.Create(spotRoute);
+                }
+            }
+
+            var result = await _repository.SaveAsync();
+            if (!result)
+            {
+                throw new Exception("创建失败");
+            }
+        }
+
+        public async Task DeleteAsync(Guid id)
+        {
+            var content = await _repository.GetByIdAsync(id);
+            if (content == null)
+            {
+                throw new Exception("没有此巡检路径");
+            }
+            else
+            {
+                _repository.Delete(content);
+                var result = await _repository.SaveAsync();
+                if (!result)
+                {
+                    throw new Exception("删除失败");
+                }
+            }
+        }
+
+        public async Task<IEnumerable<TispSpotsRouteViewModel>> GetSpotRoutesAsyncByPage(TispSpotRouteSearchModel searchViewModel)
+        {
+            var pageResult = await _repository.GetSpotRoutesAsyncByPage(searchViewModel);
+            searchViewModel.TotalCount = (pageResult == null ? 0 : pageResult.Totals);
+            return pageResult?.Rows;
+        }
+
+        public async Task<IEnumerable<TispSpotsRouteViewModel>> GetSpotsRouteAsyncByPage(TispSpotRouteSearchModel searchViewModel)
+        {
+            var pageResult = await _repository.GetSpotsRouteAsyncByPage(searchViewModel);
+            searchViewModel.TotalCount = (pageResult == null ? 0 : pageResult.Totals);
+            return pageResult?.Rows;
+        }
+    }
+}

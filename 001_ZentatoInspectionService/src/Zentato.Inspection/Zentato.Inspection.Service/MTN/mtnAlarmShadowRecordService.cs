@@ -1,0 +1,50 @@
+using AutoMapper;
+using Zentato.Inspection.Model;
+using Zentato.Inspection.Model.Entities;
+using Zentato.Inspection.Model.ViewModel;
+using Zentato.Inspection.Repository.Interface;
+using Zentato.Inspection.Service.SYS.Interface;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Zentato.Inspection.Repository.MTN.Interface;
+using Zentato.Inspection.Model.ViewModel.MTN;
+using Zentato.Inspection.Common.Accessor.Interface;
+using Zentato.Inspection.Model.SearchModel;
+using Zentato.Inspection.Service.MTN.Interface;
+using Zentato.Inspection.Model.SearchModel.MTN;
+
+namespace Zentato.Inspection.Service.MTN
+{
+    /// <summary>
+    /// 报警写入保修
+    /// </summary>
+    public class mtnAlarmShadowRecordService : ImtnAlarmShadowRecordService
+    {
+        private readonly ImtnAlarmShadowRecordRepository _repository;
+        private readonly IMapper _mapper;
+        private readonly IClaimsAccessor _claims;
+        private readonly InspectionDbContext _sqlDBContext;
+        private readonly IUnitOfWork _unitOfWork;
+
+        public mtnAlarmShadowRecordService(
+            IClaimsAccessor claims,
+            InspectionDbContext sqlDBContext,
+            ImtnAlarmShadowRecordRepository repository,
+            IMapper mapper,
+            IUnitOfWork unitOfWork
+        )
+        {
+            _repository = repository;
+            _mapper = mapper;
+            _claims = claims;
+            _sqlDBContext = sqlDBContext;
+            _unitOfWork = unitOfWork;
+        }
+
+        public async Task<IEnumerable<AlarmShadowRecordModel>> GetConditionAsync(AlarmShadowRecordSearch searchModel)
+        {
+            return await _repository.GetList(searchModel);
+        }
+    }
+}

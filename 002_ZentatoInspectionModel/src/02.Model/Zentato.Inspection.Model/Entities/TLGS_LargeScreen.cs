@@ -1,0 +1,27 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+#nullable disable
+
+namespace Zentato.Inspection.Model.Entities
+{
+    public partial class TLGS_LargeScreen
+    {
+        [Key]
+        public string C_ID { get; set; }
+        public string C_Name { get; set; }
+        public string C_ImageURL { get; set; }
+        public string C_Description { get; set; }
+        public string C_AddressURL { get; set; }
+        public string C_LargeScreenTemplateCode { get; set; }
+        public string C_StoreCode { get; set; }
+        public string C_Remark { get; set; }
+        public string C_CreateBy { get; set; }
+        public DateTime D_CreateOn { get; set; }
+        public string C_Creator { get; set; }
+        public string C_LastUpdatedBy { get; set; }
+        public DateTime? D_LastUpdatedOn { get; set; }
+        public string C_Modifier { get; set; }
+        public string C_Status { get; set; }
+    }
+}

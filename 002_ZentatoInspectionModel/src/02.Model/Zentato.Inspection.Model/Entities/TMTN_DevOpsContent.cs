@@ -1,0 +1,78 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+#nullable disable
+
+namespace Zentato.Inspection.Model.Entities
+{
+    /// <summary>
+    /// 维保内容表
+    /// </summary>
+    public partial class TMTN_DevOpsContent
+    {
+        /// <summary>
+        ///C_ID
+        /// </summary>
+        [Key]
+        [MaxLength(50)]
+        public string C_ID { get; set; }
+
+        [Required]
+        [MaxLength(50)]
+        public string C_StoreCode { get; set; }
+
+        [Required]
+        [MaxLength(255)]
+        public string C_Name { get; set; }
+        /// <summary>
+        /// 报警级别（0：正常、1：低、2：中、3：高）
+        /// </summary>
+        [Required]
+        [MaxLength(1)]
+        public string C_AlarmLevel { get; set; }
+
+        public int I_Sort { get; set; }
+
+        public string C_Number { get; set; }
+
+        /// <summary>
+        /// 状态
+        /// </summary>
+        [Display(Name = "状态")]
+        [Required]
+        [MaxLength(1)]
+        public string C_Status { get; set; } = "1";
+
+        /// <summary>
+        /// 备注
+        /// </summary>
+        [Display(Name = "备注")]
+        [MaxLength(1024)]
+        public string C_Remark { get; set; }
+
+        /// <summary>
+        /// 创建人
+        /// </summary>
+        [Display(Name = "创建人")]
+        [Required]
+        public Guid C_CreateBy { get; set; }
+
+        /// <summary>
+        /// 创建时间
+        /// </summary>
+        [Display(Name = "创建时间")]
+        [Required]
+        public DateTime D_CreateOn { get; set; }
+        /// <summary>
+        /// 更新者
+        /// </summary>
+        [Display(Name = "更新者")]
+        public Guid? C_LastUpdatedBy { get; set; }
+
+        /// <summary>
+        /// 更新时间
+        /// </summary>
+        [Display(Name = "更新时间")]
+        public DateTime? D_LastUpdatedOn { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Zentato.Inspection.Model.SearchModel.SYS
+{
+    public class TsysOrganizeSearchModel
+    {
+    }
+}

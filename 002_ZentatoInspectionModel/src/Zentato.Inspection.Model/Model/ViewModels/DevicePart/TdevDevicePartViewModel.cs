@@ -1,0 +1,66 @@
+using System;
+
+namespace Zentato.Inspection.Model
+{
+    /// <summary>
+    /// 部件文件配置
+    /// </summary>
+    public class TdevDevicePartViewModel : BaseViewModel
+    {
+        /// <summary>
+        /// Id
+        /// </summary>
+        public string C_ID { get; set; }
+
+        /// <summary>
+        /// 名称
+        /// </summary>
+        public string C_Name { get; set; }
+
+        /// <summary>
+        /// 设备型号编码（外键关联tdev_device_template.c_code字段）
+        /// </summary>
+        public string C_DevTempCode { get; set; }
+
+        /// <summary>
+        /// 路径
+        /// </summary>
+        public string C_Url { get; set; }
+
+        /// <summary>
+        /// json内容
+        /// </summary>
+        public string C_Content { get; set; }
+
+        /// <summary>
+        /// 备注
+        /// </summary>
+        public string C_Remark { get; set; }
+
+        /// <summary>
+        /// 创建人
+        /// </summary>
+        public Guid C_CreateBy { get; set; }
+
+        /// <summary>
+        /// 创建时间
+        /// </summary>
+        public DateTime D_CreateOn { get; set; }
+
+        /// <summary>
+        /// 更新人
+        /// </summary>
+        public Guid? C_LastUpdatedBy { get; set; }
+
+        /// <summary>
+        /// 更新时间
+        /// </summary>
+        public DateTime? D_LastUpdatedOn { get; set; }
+
+        /// <summary>
+        /// 状态
+        /// </summary>
+        public string C_Status { get; set; }
+
+    }
+}

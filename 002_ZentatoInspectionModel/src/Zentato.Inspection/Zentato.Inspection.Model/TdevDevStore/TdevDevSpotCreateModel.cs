@@ -1,0 +1,9 @@
+namespace Zentato.Inspection.Model
+{
+    public class TdevDevSpotCreateModel
+    {
+        public string C_DevStoreCode { get; set; }
+        public string C_SpotCode { get; set; }
+        public string C_Remark { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zentato.Inspection.Model
+{
+    public class TdevDevStoreLogCreateModel
+    {
+        public string C_Type { get; set; }
+        public string C_DeviceCode { get; set; }
+        public string C_LogMsg { get; set; }
+        public string C_Remark { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Zentato.Inspection.Model
+{
+    public class TdevMaintenanceKnowledgeUpdateModel
+    {
+        public string C_Name { get; set; }
+        public string C_DevTempCode { get; set; }
+        public char C_Type { get; set; }
+        public string C_Content { get; set; }
+        public string C_Url { get; set; }
+        public string C_Remark { get; set; }
+        public Guid? C_LastUpdatedBy { get; set; }
+        public DateTime? D_LastUpdatedOn { get; set; }
+        public string C_Status { get; set; }
+    }
+}

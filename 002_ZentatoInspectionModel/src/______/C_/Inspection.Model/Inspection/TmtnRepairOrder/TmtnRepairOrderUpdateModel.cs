@@ -1,0 +1,62 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using Basic.Enums;
+
+namespace Zentato.Inspection.Model
+{
+    public class TmtnRepairOrderUpdateModel
+    {
+        /// <summary>
+        /// 维修单名称
+        /// </summary>
+        [Display(Name = "维修单名称")]
+        public string C_Name { get; set; }
+
+        /// <summary>
+        /// 维修门店
+        /// </summary>
+        [Display(Name = "维修门店")]
+        public string C_DevStoreCode { get; set; }
+
+        /// <summary>
+        /// 维修内容
+        /// </summary>
+        [Display(Name = "维修内容")]
+        public string C_RepairContent { get; set; }
+
+        /// <summary>
+        /// 审核人
+        /// </summary>
+        [Display(Name = "审核人")]
+        public Guid C_ExamineBy { get; set; }
+
+        /// <summary>
+        /// 审核时间
+        /// </summary>
+        [Display(Name = "审核时间")]
+        public DateTime C_ExamineOn { get; set; }
+        
+        /// <summary>
+        /// 文件路径
+        /// </summary>
+        [Display(Name = "文件路径")]
+        public string C_Url { get; set; }
+        /// <summary>
+        /// 备注
+        /// </summary>
+        [Display(Name = "备注")]
+        public string C_Remark { get; set; }
+
+        /// <summary>
+        /// 维修单状态
+        /// </summary>
+        [Display(Name = "维修单状态")]
+        public string C_Status { get; set; }
+
+        /// <summary>
+        /// 上传文件
+        /// </summary>
+        public IList<string> FilePaths { get; set; }
+
+    }
+}
