@@ -550,7 +550,7 @@ namespace Zentato.Inspection.Model.ViewModel
         public Guid C_LastUpdatedBy { get; set; }
         public DateTime D_LastUpdatedOn { get; set; }
         public string C_Status { get; set; }
-        public IEnumerable<RecordImage> RecordImageList { get; set; }
+        public IEnumerable<MtnRecordImage> RecordImageList { get; set; }
     }
 
     public class TsecRecordItemWithImageViewModel : BaseViewModel
