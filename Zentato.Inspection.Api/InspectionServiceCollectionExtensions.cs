@@ -6,6 +6,7 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Zentato.Inspection.Common.Accessor;
 using Zentato.Inspection.Common.Accessor.Interface;
+using Zentato.Inspection.Common.Helper;
 using Zentato.Inspection.Model.Entities;
 using Zentato.Inspection.Repository;
 using Zentato.Inspection.Service;
@@ -26,6 +27,8 @@ namespace Zentato.Inspection.Api
             services.AddHttpContextAccessor();
             services.AddScoped<IClaimsAccessor, ClaimsAccessor>();
             services.AddHttpClient();
+            services.AddNodeServices();
+            HelperSettings.Configuration = configuration;
             services.AddAutoMapper(cfg => { }, typeof(InspectionProfile).Assembly);
 
             // 每个仓储和服务以其接口注册（请求范围）

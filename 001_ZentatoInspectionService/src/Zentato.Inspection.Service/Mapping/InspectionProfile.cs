@@ -1,6 +1,14 @@
 using AutoMapper;
+using Zentato.Inspection.Model;
 using Zentato.Inspection.Model.Entities;
 using Zentato.Inspection.Model.ViewModel;
+using Zentato.Inspection.Model.ViewModel.DEV;
+using Zentato.Inspection.Model.ViewModel.ISP;
+using Zentato.Inspection.Model.ViewModel.LGS;
+using Zentato.Inspection.Model.ViewModel.MTN;
+using Zentato.Inspection.Model.ViewModel.PRD;
+using Zentato.Inspection.Model.ViewModel.SYS;
+using Zentato.Inspection.Model.ViewModel.VMC;
 
 namespace Zentato.Inspection.Service
 {
@@ -16,6 +24,39 @@ namespace Zentato.Inspection.Service
             CreateMap<TispRegionUpdateViewModel, TISP_Region>();
             CreateMap<TISP_Route, TispRouteViewModel>().ReverseMap();
             CreateMap<TispRouteUpdateViewModel, TISP_Route>();
+
+
+            // SYS: users, roles, privileges, organisations, posts, login log, versions
+
+
+            // SYS: licences, messages; BDM
+
+
+            // PNT, PRD
+
+
+            // MTN: push messages, alarm orders, repair orders
+
+
+            // MTN: device operations
+
+
+            // ISP: spots, contents
+
+
+            // ISP: records, reports; SEC
+
+
+            // DEV: device stores
+
+
+            // DEV: boxes, commands, device templates
+
+
+            // DEV: maintenance, web SCADA
+
+
+            // LGS, VMC, TAIC
         }
     }
 }
