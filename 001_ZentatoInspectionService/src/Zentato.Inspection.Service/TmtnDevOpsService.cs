@@ -391,5 +391,20 @@ namespace Zentato.Inspection.Service
                 throw new Exception("更新失败");
             }
         }
+
+        public Task<int> UpdateOneAsync(TmtnDevOpsViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TmtnDevOpsViewModel>> GetByConditionAsync(System.Linq.Expressions.Expression<Func<TmtnDevOpsViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -133,5 +133,20 @@ namespace Zentato.Inspection.Service
         }
 
         #endregion
+
+        public Task<int> UpdateOneAsync(TmtnDevOpsContentViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TmtnDevOpsContentViewModel>> GetByConditionAsync(System.Linq.Expressions.Expression<Func<TmtnDevOpsContentViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

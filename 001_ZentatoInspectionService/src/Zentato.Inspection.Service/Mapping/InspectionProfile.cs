@@ -39,6 +39,15 @@ namespace Zentato.Inspection.Service
 
 
             // MTN: device operations
+            CreateMap<TMTN_DevOps, TmtnDevOpsViewModel>().ReverseMap();
+            CreateMap<TMTN_DevOpsRecord, TmtnDevOpsRecordViewModel>().ReverseMap();
+            CreateMap<TmtnDevOpsRecordUpdateModel, TMTN_DevOpsRecord>();
+            CreateMap<TMTN_DevOpsContent, TmtnDevOpsContentViewModel>().ReverseMap();
+            CreateMap<TmtnDevOpsContentUpdateModel, TMTN_DevOpsContent>();
+            CreateMap<TMTN_SpotDevOpsContent, TmtnSpotDevOpsContentViewModel>().ReverseMap();
+            CreateMap<TmtnSpotDevOpsContentUpdateModel, TMTN_SpotDevOpsContent>();
+            CreateMap<TMTN_DevOperateRecord, TmtnDevOperateRecordViewModel>().ReverseMap();
+            CreateMap<TmtnDevOperateRecordUpdateModel, TMTN_DevOperateRecord>();
 
 
             // ISP: spots, contents

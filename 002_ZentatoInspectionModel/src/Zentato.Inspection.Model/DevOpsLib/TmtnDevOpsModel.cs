@@ -574,6 +574,10 @@ namespace Zentato.Inspection.Model
         /// </summary>
         public string C_SpotDevOpsContentCode { get; set; }
         /// <summary>
+        /// 工单编码
+        /// </summary>
+        public string C_DevOpsCode { get; set; }
+        /// <summary>
         /// 记录
         /// </summary>
         public string C_Record { get; set; }

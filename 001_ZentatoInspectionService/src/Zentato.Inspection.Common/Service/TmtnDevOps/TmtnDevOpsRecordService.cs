@@ -360,7 +360,7 @@ namespace Zentato.Inspection.Service
                 predicate.And(i => i.C_Record.Contains(searchModel.C_Record));
 
             // 查询数据
-            var list = await _repository.GetPageAsync(predicate, "C_Name,-D_CreateOn", searchModel.IsPagination,
+            var list = await _repository.GetPageAsync(predicate, "-D_CreateOn", searchModel.IsPagination,
                                                         searchModel.PageIndex, searchModel.PageSize);
 
             // 设置搜索信息的总数为查询结果的总数
@@ -416,5 +416,20 @@ namespace Zentato.Inspection.Service
         }
 
         #endregion 构造函数
+
+        public Task<int> UpdateOneAsync(TmtnDevOpsRecordViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TmtnDevOpsRecordViewModel>> GetByConditionAsync(System.Linq.Expressions.Expression<Func<TmtnDevOpsRecordViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 }
