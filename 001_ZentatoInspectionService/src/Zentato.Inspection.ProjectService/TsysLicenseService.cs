@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using AutoMapper;
@@ -230,6 +231,21 @@ namespace Zentato.Inspection.Service
                 );
             }
             await _tsysLicenseTypePrivRepository.CreateRangeAsync(licenseTypePrivs);
+        }
+
+        public Task<int> UpdateOneAsync(TsysLicenseViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TsysLicenseViewModel>> GetByConditionAsync(Expression<Func<TsysLicenseViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
         }
     }
 }

@@ -308,4 +308,25 @@ public class TbdmCodeService : ITbdmCodeService
             throw new Exception("更新失败");
         }
     }
+
+    public async Task<TbdmCodeViewModel> GetByIdAsync(string id)
+    {
+        var content = await _repository.GetByIdAsync(id);
+        return _mapper.Map<TbdmCodeViewModel>(content);
+    }
+
+    public Task<int> UpdateOneAsync(TbdmCodeViewModel viewModel, params string[] fields)
+    {
+        throw new NotSupportedException();
+    }
+
+    public Task<bool> IsExistAsync(string id)
+    {
+        throw new NotSupportedException();
+    }
+
+    public Task<IEnumerable<TbdmCodeViewModel>> GetByConditionAsync(Expression<Func<TbdmCodeViewModel, bool>> expression)
+    {
+        throw new NotSupportedException();
+    }
 }

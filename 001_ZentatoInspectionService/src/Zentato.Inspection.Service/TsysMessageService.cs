@@ -9,6 +9,7 @@ using Zentato.Inspection.Repository.SYS.Interface;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 
@@ -330,6 +331,21 @@ namespace Zentato.Inspection.Service
             {
                 throw new Exception("更新失败");
             }
+        }
+
+        public Task<int> UpdateOneAsync(TsysMessageViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TsysMessageViewModel>> GetByConditionAsync(Expression<Func<TsysMessageViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
         }
     }
 }

@@ -30,6 +30,22 @@ namespace Zentato.Inspection.Service
 
 
             // SYS: licences, messages; BDM
+            CreateMap<TSYS_License, TsysLicenseViewModel>().ReverseMap();
+            CreateMap<TsysLicenseUpdateModel, TSYS_License>();
+            CreateMap<TSYS_LicenseType, TsysLicenseTypeViewModel>();
+            CreateMap<LicenseLargeScreenTemplateModel, TSYS_LicenseLargeScreenTemplate>();
+            CreateMap<TSYS_Message, TsysMessageViewModel>().ReverseMap();
+            CreateMap<TsysMessageViewModel, TsysMessageModel>();
+            CreateMap<TsysMessageUpdateModel, TSYS_Message>()
+                .ForMember(d => d.C_ID, o => o.Ignore())
+                .ForMember(d => d.C_CreateBy, o => o.Ignore())
+                .ForMember(d => d.C_Creator, o => o.Ignore())
+                .ForMember(d => d.D_CreateOn, o => o.Ignore());
+            CreateMap<TBDM_CodeMain, TbdmCodeViewModel>().ReverseMap();
+            CreateMap<TBDM_CodeDetail, TbdmDetailCode>();
+            CreateMap<TbdmCodeDetailCreateModel, TBDM_CodeDetail>();
+            CreateMap<TbdmCodeDetailUpdateModel, TBDM_CodeDetail>();
+            CreateMap<TBDM_Prov, TbdmProvViewModel>().ReverseMap();
 
 
             // PNT, PRD

@@ -105,5 +105,29 @@ namespace Zentato.Inspection.Service.SYS
             IEnumerable<LicenseLargeScreenTemplateModel> result = await _repository.GetList(licenseCode);
             return result;
         }
+
+        public Task<int> UpdateOneAsync(LicenseLargeScreenTemplateModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public async Task<LicenseLargeScreenTemplateModel> GetByIdAsync(string id)
+        {
+            return (await GetLicenseLargeScreenTemplateListAsync(id)).FirstOrDefault();
+        }
+
+        public async Task DeleteAsync(string id)
+        {
+            bool result = await _repository.DeleteByLicenseCodeAsync(id);
+            if (!result)
+            {
+                throw new Exception("删除失败");
+            }
+        }
     }
 }
