@@ -156,5 +156,20 @@ namespace Zentato.Inspection.Service
                 throw new Exception("更新失败");
             }
         }
+
+        public Task<int> UpdateOneAsync(TdevDeviceTempOpsContentViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TdevDeviceTempOpsContentViewModel>> GetByConditionAsync(System.Linq.Expressions.Expression<Func<TdevDeviceTempOpsContentViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -307,5 +307,15 @@ namespace Zentato.Inspection.Service.DEV
             var dtoList = await _CmdInstructionRepository.GetConditionAsync(searchModel);
             return dtoList;
         }
+
+        public Task<int> UpdateOneAsync(DevCmdViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

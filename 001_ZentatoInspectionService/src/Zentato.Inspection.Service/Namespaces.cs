@@ -25,3 +25,4 @@ namespace Zentato.Inspection.Service.Common { }
 namespace Zentato.Inspection.Repository.Common { }
 namespace Zentato.Inspection.Repository.Model.Common.Information { }
 namespace Zentato.Inspection.Repository.DEV { }
+namespace Zentato.Inspection.Service.LGS.Interface { }

@@ -164,5 +164,22 @@ namespace Zentato.Inspection.Service
 
             return dtoList;
         }
+
+        public async Task<TdevBoxDevSpotViewModel> GetByIdAsync(string id)
+        {
+            var content = await _repository.GetByIdAsync(id);
+            var contentDto = _mapper.Map<TdevBoxDevSpotViewModel>(content);
+            return contentDto;
+        }
+
+        public Task<int> UpdateOneAsync(TdevBoxDevSpotViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

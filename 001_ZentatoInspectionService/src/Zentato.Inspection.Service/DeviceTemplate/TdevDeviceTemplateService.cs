@@ -193,5 +193,20 @@ namespace Zentato.Inspection.Service
             return tree;
 
         }
+
+        public Task<int> UpdateOneAsync(TdevDeviceTemplateViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TdevDeviceTemplateViewModel>> GetByConditionAsync(System.Linq.Expressions.Expression<Func<TdevDeviceTemplateViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -51,6 +51,39 @@ namespace Zentato.Inspection.Service
 
 
             // DEV: boxes, commands, device templates
+            CreateMap<TdevBoxViewModel, TDEV_Box>();
+            CreateMap<TdevBoxUpdateModel, TDEV_Box>();
+            CreateMap<TDEV_Box, TdevBoxViewModel>();
+            CreateMap<TdevBoxTemplateViewModel, TDEV_BoxTemplate>();
+            CreateMap<TdevBoxTemplateUpdateModel, TDEV_BoxTemplate>();
+            CreateMap<TDEV_BoxTemplate, TdevBoxTemplateViewModel>();
+            CreateMap<TdevBoxDevSpotViewModel, TDEV_BoxDevSpot>();
+            CreateMap<TdevBoxDevSpotUpdateModel, TDEV_BoxDevSpot>();
+            CreateMap<TDEV_BoxDevSpot, TdevBoxDevSpotViewModel>();
+            // the view models also carry the key and the audit columns, which the service stamps itself
+            CreateMap<DevCmdViewModel, TDEV_Cmd>()
+                .ForMember(d => d.C_ID, o => o.Ignore()).ForMember(d => d.C_CreateBy, o => o.Ignore()).ForMember(d => d.D_CreateOn, o => o.Ignore())
+                .ForMember(d => d.C_Creator, o => o.Ignore()).ForMember(d => d.C_LastUpdatedBy, o => o.Ignore())
+                .ForMember(d => d.D_LastUpdatedOn, o => o.Ignore()).ForMember(d => d.C_Modifier, o => o.Ignore());
+            CreateMap<DevInstructionViewModel, TDEV_Instruction>()
+                .ForMember(d => d.C_ID, o => o.Ignore()).ForMember(d => d.C_CreateBy, o => o.Ignore()).ForMember(d => d.D_CreateOn, o => o.Ignore())
+                .ForMember(d => d.C_Creator, o => o.Ignore()).ForMember(d => d.C_LastUpdatedBy, o => o.Ignore())
+                .ForMember(d => d.D_LastUpdatedOn, o => o.Ignore()).ForMember(d => d.C_Modifier, o => o.Ignore());
+            CreateMap<DevCmdInstructionViewModel, TDEV_CmdInstruction>()
+                .ForMember(d => d.C_ID, o => o.Ignore()).ForMember(d => d.C_CreateBy, o => o.Ignore())
+                .ForMember(d => d.D_CreateOn, o => o.Ignore()).ForMember(d => d.C_Creator, o => o.Ignore());
+            CreateMap<TdevDeviceTemplateViewModel, TDEV_DeviceTemplate>();
+            CreateMap<TdevDeviceTemplateUpdateModel, TDEV_DeviceTemplate>();
+            CreateMap<TDEV_DeviceTemplate, TdevDeviceTemplateViewModel>();
+            CreateMap<TdevDeviceTempOpsContentViewModel, TDEV_DeviceTempOpsContent>();
+            CreateMap<TdevDeviceTempOpsContentUpdateModel, TDEV_DeviceTempOpsContent>();
+            CreateMap<TDEV_DeviceTempOpsContent, TdevDeviceTempOpsContentViewModel>();
+            CreateMap<TdevDeviceTempArchivesViewModel, TDEV_DeviceTempArchives>();
+            CreateMap<TdevDeviceTempArchivesUpdateModel, TDEV_DeviceTempArchives>();
+            CreateMap<TDEV_DeviceTempArchives, TdevDeviceTempArchivesViewModel>();
+            CreateMap<TdevDevicePartViewModel, TDEV_DevicePart>();
+            CreateMap<TdevDevicePartUpdateModel, TDEV_DevicePart>();
+            CreateMap<TDEV_DevicePart, TdevDevicePartViewModel>();
 
 
             // DEV: maintenance, web SCADA

@@ -236,5 +236,17 @@ namespace Zentato.Inspection.Service
             }
             return null;
         }
+
+        public async Task<TdevBoxViewModel> GetByIdAsync(string id) => await GetConditionByIdAsync(id);
+
+        public Task<int> UpdateOneAsync(TdevBoxViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -149,5 +149,22 @@ namespace Zentato.Inspection.Service
             List<TdevBoxTemplateViewModel> dtoList = _mapper.Map<List<TDEV_BoxTemplate>, List<TdevBoxTemplateViewModel>>(list.Rows);
             return dtoList;
         }
+
+        public async Task<TdevBoxTemplateViewModel> GetByIdAsync(string id)
+        {
+            var content = await _repository.GetByIdAsync(id);
+            var contentDto = _mapper.Map<TdevBoxTemplateViewModel>(content);
+            return contentDto;
+        }
+
+        public Task<int> UpdateOneAsync(TdevBoxTemplateViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }
