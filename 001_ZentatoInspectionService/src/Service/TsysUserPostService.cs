@@ -64,5 +64,15 @@ namespace Zentato.Inspection.Service
             var contentDto = _mapper.Map<TsysUserPostViewModel>(content);
             return contentDto;
         }
+
+        public Task<int> UpdateOneAsync(TsysUserPostViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

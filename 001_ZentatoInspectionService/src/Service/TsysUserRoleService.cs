@@ -116,5 +116,15 @@ namespace Zentato.Inspection.Service
             var list = await _repository.GetUserRolesByUserIdAsync(id);
             return list;
         }
+
+        public Task<int> UpdateOneAsync(TsysUserRoleViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

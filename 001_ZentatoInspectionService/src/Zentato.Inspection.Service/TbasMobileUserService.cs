@@ -152,5 +152,20 @@ namespace Zentato.Inspection.Service
             }
 
         }
+
+        public Task<int> UpdateOneAsync(TsysVersionViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TsysVersionViewModel>> GetByConditionAsync(System.Linq.Expressions.Expression<Func<TsysVersionViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -197,5 +197,15 @@ namespace Zentato.Inspection.Service
             var tree = await _repository.GetByOrganizeCodeAsync(id);
             return tree;
         }
+
+        public Task<int> UpdateOneAsync(TsysOrganizeViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -92,5 +92,15 @@ namespace Zentato.Inspection.Service
                 throw new Exception("更新失败");
             }
         }
+
+        public Task<int> UpdateOneAsync(TsysPostViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

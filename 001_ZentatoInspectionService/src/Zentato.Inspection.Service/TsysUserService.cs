@@ -438,5 +438,22 @@ namespace Zentato.Inspection.Service
             }
             return result;
         }
+
+        public Task CreateOneAsync(TsysUserViewModel viewModel) => CreateOneAsync(_mapper.Map<TsysUserCreateViewModel>(viewModel));
+
+        public Task<int> UpdateOneAsync(TsysUserViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TsysUserViewModel>> GetByConditionAsync(Expression<Func<TsysUserViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

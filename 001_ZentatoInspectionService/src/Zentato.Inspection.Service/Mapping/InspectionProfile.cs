@@ -27,6 +27,26 @@ namespace Zentato.Inspection.Service
 
 
             // SYS: users, roles, privileges, organisations, posts, login log, versions
+            CreateMap<TSYS_User, TsysUserViewModel>();
+            CreateMap<TsysUserViewModel, TsysUserCreateViewModel>()
+                .ForMember(d => d.RoleCodeList, o => o.MapFrom(s => s.UserRole == System.Guid.Empty ? new System.Guid[0] : new[] { s.UserRole }));
+            CreateMap<TsysUserCreateViewModel, TSYS_User>();
+            CreateMap<TsysUserUpdateViewModel, TSYS_User>();
+            CreateMap<TSYS_UserRole, TsysUserRoleViewModel>().ReverseMap();
+            CreateMap<TSYS_UserPost, TsysUserPostViewModel>().ReverseMap();
+            CreateMap<TSYS_Role, TsysRoleViewModel>().ReverseMap();
+            CreateMap<TsysRoleCreateViewModel, TSYS_Role>();
+            CreateMap<TsysRoleUpdateViewModel, TSYS_Role>();
+            CreateMap<TSYS_RoleHand, TSYSRoleHandViewModel>().ReverseMap();
+            CreateMap<TSYS_Priv, TsysPrivViewModel>().ReverseMap();
+            CreateMap<TSYS_Org, TsysOrganizeViewModel>().ReverseMap();
+            CreateMap<TsysOrganizeCreateViewModel, TSYS_Org>();
+            CreateMap<TsysOrganizeUpdateViewModel, TSYS_Org>();
+            CreateMap<TSYS_Post, TsysPostViewModel>().ReverseMap();
+            CreateMap<TsysPostUpdateViewModel, TSYS_Post>();
+            CreateMap<TSYS_Login, sysLoginViewModel>().ReverseMap();
+            CreateMap<TSYS_Version, TsysVersionViewModel>().ReverseMap();
+            CreateMap<TsysVersionUpdateModel, TSYS_Version>();
 
 
             // SYS: licences, messages; BDM

@@ -162,6 +162,11 @@ namespace Zentato.Inspection.Service.SYS
             TsysPrivViewModel contentDto = _mapper.Map<TsysPrivViewModel>(content);
             return contentDto;
         }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
     }
 
 }

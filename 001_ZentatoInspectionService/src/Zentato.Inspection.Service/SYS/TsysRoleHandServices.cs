@@ -106,5 +106,36 @@ namespace Zentato.Inspection.Service.SYS
            IEnumerable<TSYSRoleHandModel> result =await _repository.GetList(roleId);
             return result;
         }
+
+        public Task<int> UpdateOneAsync(TSYSRoleHandViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// 查询角色的第一条完成操作
+        /// </summary>
+        public async Task<TSYSRoleHandViewModel> GetByIdAsync(Guid id)
+        {
+            IEnumerable<TSYS_RoleHand> items = await _repository.GetByConditionAsync(x => x.C_RoleCode == id);
+            return _mapper.Map<TSYSRoleHandViewModel>(items.FirstOrDefault());
+        }
+
+        /// <summary>
+        /// 删除角色的全部完成操作
+        /// </summary>
+        public async Task DeleteAsync(Guid id)
+        {
+            bool result = await _repository.DeleteByRoleIdAsync(id);
+            if (!result)
+            {
+                throw new Exception("删除失败");
+            }
+        }
     }
 }

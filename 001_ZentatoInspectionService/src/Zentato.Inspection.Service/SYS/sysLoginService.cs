@@ -82,5 +82,36 @@ namespace Zentato.Inspection.Service.SYS
             var dtoList = _mapper.Map<List<TSYS_Login>, List<sysLoginViewModel>>(list.Rows);
             return dtoList;
         }
+
+        public Task<int> UpdateOneAsync(sysLoginViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public async Task<sysLoginViewModel> GetByIdAsync(string id)
+        {
+            TSYS_Login content = await _repository.GetByIdAsync(id);
+            return _mapper.Map<sysLoginViewModel>(content);
+        }
+
+        public async Task DeleteAsync(string id)
+        {
+            TSYS_Login content = await _repository.GetByIdAsync(id);
+            if (content == null)
+            {
+                throw new Exception("没有此数据");
+            }
+            _repository.Delete(content);
+            bool result = await _repository.SaveAsync();
+            if (!result)
+            {
+                throw new Exception("删除失败");
+            }
+        }
     }
 }

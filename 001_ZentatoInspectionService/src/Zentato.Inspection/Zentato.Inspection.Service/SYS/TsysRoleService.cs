@@ -162,5 +162,15 @@ namespace Zentato.Inspection.Service.SYS
                 throw new Exception("更新失败");
             }
         }
+
+        public Task<int> UpdateOneAsync(TsysRoleViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }
