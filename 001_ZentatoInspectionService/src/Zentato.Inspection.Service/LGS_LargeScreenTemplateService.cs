@@ -102,5 +102,15 @@ namespace Zentato.Inspection.Service.LGS
                 throw new Exception("更新失败");
             }
         }
+
+        public Task<int> UpdateOneAsync(LGS_LargeScreenTemplateViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

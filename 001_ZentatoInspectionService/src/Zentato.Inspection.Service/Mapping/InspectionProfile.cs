@@ -57,6 +57,15 @@ namespace Zentato.Inspection.Service
 
 
             // LGS, VMC, TAIC
+            CreateMap<LargeScreenViewModel, TLGS_LargeScreen>();
+            CreateMap<LargeScreenControlViewModel, TLGS_LargeScreenControl>();
+            CreateMap<LargeScreenEventViewModel, TLGS_LargeScreenEvent>();
+            CreateMap<LGS_LargeScreenTemplateViewModel, TLGS_LargeScreenTemplate>();
+            CreateMap<VmcCameraViewModel, TVMC_Camera>();
+            CreateMap<VmcCameraTemplateViewModel, TVMC_CameraTemplate>();
+            CreateMap<TaicAiboxTemplate, TaicTemplateModel>().ReverseMap();
+            CreateMap<TaicAibox, AiBoxModel>().ReverseMap();
+            CreateMap<AddAIBoxMigrateModel, TaicAiboxMigrate>();
         }
     }
 }

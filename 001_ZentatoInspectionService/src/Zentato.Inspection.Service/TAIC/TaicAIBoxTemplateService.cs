@@ -212,6 +212,16 @@ namespace Zentato.Inspection.Service.TAIC
         }
 
         /// <summary>
+        /// 获取AIBOX下的设备绑定
+        /// </summary>
+        /// <param name="aiboxCode"></param>
+        /// <returns></returns>
+        public async Task<object> GetDevAibox(string aiboxCode)
+        {
+            return await _taicAIBoxRepository.DbContext.TaicDevAiboxes.Where(x => x.CAiboxCode == aiboxCode).ToListAsync();
+        }
+
+        /// <summary>
         /// 删除设备与AIBOX绑定关系
         /// </summary>
         /// <param name="id"></param>
@@ -254,6 +264,16 @@ namespace Zentato.Inspection.Service.TAIC
                 throw new Exception("迁移失败");
             }
             return result;
+        }
+
+        /// <summary>
+        /// 获取AIBOX迁移记录
+        /// </summary>
+        /// <param name="aiboxCode"></param>
+        /// <returns></returns>
+        public async Task<object> GetAIBoxMigrate(string aiboxCode)
+        {
+            return await _taicAIBoxMigrateRepository.GetByConditionAsync(x => x.CAiboxCode == aiboxCode);
         }
         #endregion 
     }

@@ -195,5 +195,15 @@ namespace Zentato.Inspection.Service.LGS
         {
             return await _repository.GeRepairOrderStatisticsMonthPieAsync(DevStoreCode, months);
         }
+
+        public Task<int> UpdateOneAsync(LargeScreenViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

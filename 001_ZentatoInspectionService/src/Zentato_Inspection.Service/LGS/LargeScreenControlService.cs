@@ -179,5 +179,15 @@ namespace Zentato.Inspection.Service.LGS
             var list = await _repository.GetConditionAsync(searchModel);
             return list?.FirstOrDefault();
         }
+
+        public Task<int> UpdateOneAsync(LargeScreenControlViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

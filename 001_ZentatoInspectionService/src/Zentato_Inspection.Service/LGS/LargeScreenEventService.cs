@@ -142,5 +142,15 @@ namespace Zentato.Inspection.Service.LGS
             var list = await _repository.GetConditionAsync(searchModel);
             return list?.FirstOrDefault();
         }
+
+        public Task<int> UpdateOneAsync(LargeScreenEventViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -313,5 +313,14 @@ namespace Zentato.Inspection.Service.VMC
             return cameras.FirstOrDefault();
         }
 
+        public System.Threading.Tasks.Task<int> UpdateOneAsync(VmcCameraViewModel viewModel, params string[] fields)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public System.Threading.Tasks.Task<bool> IsExistAsync(string id)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

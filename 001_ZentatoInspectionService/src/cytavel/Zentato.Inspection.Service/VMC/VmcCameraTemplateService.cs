@@ -122,5 +122,15 @@ namespace Zentato.Inspection.Service.VMC
                 throw new Exception("更新失败");
             }
         }
+
+        public Task<int> UpdateOneAsync(VmcCameraTemplateViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }
