@@ -8,6 +8,7 @@ using Zentato.Inspection.Model.Entities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Threading.Tasks;
 
 namespace Zentato.Inspection.Service
@@ -96,6 +97,21 @@ namespace Zentato.Inspection.Service
             _repository.Update(content);
             var result = await _repository.SaveAsync();
             if (!result) { throw new Exception("更新失败"); }
+        }
+
+        public Task<int> UpdateOneAsync(TdevWebScadaViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TdevWebScadaViewModel>> GetByConditionAsync(Expression<Func<TdevWebScadaViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
         }
     }
 }

@@ -7,6 +7,7 @@ using Zentato.Inspection.Repository;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Threading.Tasks;
 
 namespace Zentato.Inspection.Service
@@ -182,6 +183,21 @@ namespace Zentato.Inspection.Service
             {
                 throw new Exception("更新失败");
             }
+        }
+
+        public Task<int> UpdateOneAsync(TdevMaintenancePlanViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TdevMaintenancePlanViewModel>> GetByConditionAsync(Expression<Func<TdevMaintenancePlanViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
         }
     }
 }

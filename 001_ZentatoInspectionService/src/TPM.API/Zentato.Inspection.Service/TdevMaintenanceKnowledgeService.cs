@@ -9,6 +9,7 @@ using Zentato.Inspection.Service.Interface;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Threading.Tasks;
 
 
@@ -329,6 +330,20 @@ namespace Zentato.Inspection.Service
 
         }
 
+        public Task<int> UpdateOneAsync(TdevMaintenanceKnowledgeViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TdevMaintenanceKnowledgeViewModel>> GetByConditionAsync(Expression<Func<TdevMaintenanceKnowledgeViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 
 

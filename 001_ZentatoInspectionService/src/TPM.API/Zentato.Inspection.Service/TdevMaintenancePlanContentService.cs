@@ -9,6 +9,7 @@ using Zentato.Inspection.Service.Interface;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Threading.Tasks;
 
 
@@ -107,7 +108,7 @@ namespace Zentato.Inspection.Service
 
             }
 
-            _repository.Update(content);
+            _repository.Delete(content);
 
 
 
@@ -149,7 +150,7 @@ namespace Zentato.Inspection.Service
 
 
 
-            _repository.Update(content);
+            _repository.Delete(content);
 
 
 
@@ -297,6 +298,20 @@ namespace Zentato.Inspection.Service
 
         }
 
+        public Task<int> UpdateOneAsync(TdevMaintenancePlanContentViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TdevMaintenancePlanContentViewModel>> GetByConditionAsync(Expression<Func<TdevMaintenancePlanContentViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 
 

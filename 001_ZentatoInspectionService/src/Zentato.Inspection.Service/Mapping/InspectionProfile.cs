@@ -54,6 +54,20 @@ namespace Zentato.Inspection.Service
 
 
             // DEV: maintenance, web SCADA
+            CreateMap<TDEV_MaintenanceTemplate, TdevMaintenanceTemplateViewModel>().ReverseMap();
+            CreateMap<TdevMaintenanceTemplateUpdateModel, TDEV_MaintenanceTemplate>();
+            CreateMap<TDEV_MaintenancePlan, TdevMaintenancePlanViewModel>().ReverseMap();
+            CreateMap<TdevMaintenancePlanUpdateModel, TDEV_MaintenancePlan>();
+            CreateMap<TDEV_MaintenancePlanContent, TdevMaintenancePlanContentViewModel>().ReverseMap();
+            CreateMap<TdevMaintenancePlanContentUpdateModel, TDEV_MaintenancePlanContent>();
+            CreateMap<TDEV_MaintenanceKnowledge, TdevMaintenanceKnowledgeViewModel>().ReverseMap();
+            CreateMap<TdevMaintenanceKnowledgeUpdateModel, TDEV_MaintenanceKnowledge>();
+            CreateMap<TDEV_WebScada, TdevWebScadaViewModel>().ReverseMap();
+            CreateMap<TdevWebScadaUpdateModel, TDEV_WebScada>();
+            CreateMap<TdevWebScadaDevSpotCreateModel, TDEV_WebScadaDevSpot>();
+            CreateMap<TdevWebScadaDevSpotUpdateModel, TDEV_WebScadaDevSpot>();
+            CreateMap<TDEV_WebScadaDevSpot, TdevWebScadaDevSpotViewModel>();
+            CreateMap<TDEV_WebScadaDevSpotEndity, TdevWebScadaDevSpotViewModel>();
 
 
             // LGS, VMC, TAIC

@@ -69,5 +69,10 @@ namespace Zentato.Inspection.Model.Entities
         [Required]
         [MaxLength(1)]
         public string C_Public { get; set; } = "1";
+        /// <summary>
+        /// 是否历史趋势测点 1 是
+        /// </summary>
+        [MaxLength(1)]
+        public string C_IsHisTrend { get; set; }
     }
 }
