@@ -115,6 +115,7 @@ namespace Zentato.Inspection.Repository
             foreach (var field in (sort ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
             {
                 var descending = field.StartsWith("-");
+                if (typeof(T).GetProperty(descending ? field.Substring(1) : field) == null) continue; // 实体没有的字段不参与排序
                 var parameter = Expression.Parameter(typeof(T), "x");
                 var property = Expression.Property(parameter, descending ? field.Substring(1) : field);
                 var method = (first ? (descending ? "OrderByDescending" : "OrderBy") : (descending ? "ThenByDescending" : "ThenBy"));

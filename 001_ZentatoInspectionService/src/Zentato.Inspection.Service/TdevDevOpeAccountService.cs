@@ -49,7 +49,7 @@ namespace Zentato.Inspection.Service
             {
                 throw new Exception("数据库中没有此数据");
             }
-            _repository.Update(content);
+            _repository.Delete(content);
             var result = await _repository.SaveAsync();
             if (!result)
             {

@@ -11,7 +11,6 @@ using Zentato.Inspection.Repository.Interface;
 using Zentato.Inspection.Repository.Model.Common;
 using Zentato.Inspection.Repository.Model.Common.Information;
 using Zentato.Inspection.Service.Interface;
-using Zentato.Inspection.Service.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -59,7 +58,7 @@ namespace Zentato.Inspection.Service
             {
                 throw new Exception("数据库中没有此数据");
             }
-            _repository.Update(content);
+            _repository.Delete(content);
             var result = await _repository.SaveAsync();
             if (!result)
             {

@@ -48,6 +48,24 @@ namespace Zentato.Inspection.Service
 
 
             // DEV: device stores
+            CreateMap<TDEV_DevStore, TdevDevStoreViewModel>().ReverseMap();
+            CreateMap<TdevDevStoreUpdateModel, TDEV_DevStore>();
+            CreateMap<TDEV_DevStoreDoc, TdevDevStoreDocViewModel>();
+            CreateMap<TdevDevStoreDocViewModel, TDEV_DevStoreDoc>()
+                .ForMember(d => d.C_ID, o => o.Ignore()).ForMember(d => d.C_CreateBy, o => o.Ignore()).ForMember(d => d.D_CreateOn, o => o.Ignore())
+                .ForMember(d => d.C_LastUpdatedBy, o => o.Ignore()).ForMember(d => d.D_LastUpdatedOn, o => o.Ignore());
+            CreateMap<TDEV_DevStoreLog, TdevDevStoreLogViewModel>().ReverseMap();
+            CreateMap<TdevDevStoreLogUpdateModel, TDEV_DevStoreLog>();
+            CreateMap<TDEV_DevStoreMigrate, TdevDevStoreMigrateViewModel>().ReverseMap();
+            CreateMap<TDEV_DevSpot, TdevDevSpotViewModel>().ReverseMap();
+            CreateMap<TdevDevSpotUpdateModel, TDEV_DevSpot>();
+            CreateMap<TDEV_DevOpeAccount, TdevDevOpeAccountViewModel>().ReverseMap();
+            CreateMap<TdevDevOpeAccountUpdateModel, TDEV_DevOpeAccount>();
+            CreateMap<TDEV_DevOpeAccountConfig, DEV_DevOpeAccountConfigModel>();
+            CreateMap<dev_DevBoxMigrateModel, TDEV_DevBoxMigrate>();
+            CreateMap<dev_HandModel, TDEV_Hand>()
+                .ForMember(d => d.C_ID, o => o.Ignore()).ForMember(d => d.C_CreateBy, o => o.Ignore()).ForMember(d => d.D_CreateOn, o => o.Ignore())
+                .ForMember(d => d.C_LastUpdatedBy, o => o.Ignore()).ForMember(d => d.D_LastUpdatedOn, o => o.Ignore());
 
 
             // DEV: boxes, commands, device templates

@@ -127,6 +127,23 @@ namespace Zentato.Inspection.Service
             return _repository.GetDevFile(searchModel);
         }
 
+        public async Task<TdevDevStoreDocViewModel> GetByIdAsync(string id)
+        {
+            var content = await _repository.GetByIdAsync(id);
+            var contentDto = _mapper.Map<TdevDevStoreDocViewModel>(content);
+            return contentDto;
+        }
+
+        public Task<int> UpdateOneAsync(TdevDevStoreDocViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
+
         #endregion 实现接口
     }
 }

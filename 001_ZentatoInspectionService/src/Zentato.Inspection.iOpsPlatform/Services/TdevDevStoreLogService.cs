@@ -56,7 +56,7 @@ namespace Zentato.Inspection.Service
             {
                 throw new Exception("数据库中没有此数据");
             }
-            _repository.Update(content);
+            _repository.Delete(content);
 
             var result = await _repository.SaveAsync();
             if (!result)
@@ -74,7 +74,7 @@ namespace Zentato.Inspection.Service
             {
                 throw new Exception("没有此数据");
             }
-            _repository.Update(content);
+            _repository.Delete(content);
 
             var result = await _repository.SaveAsync();
 
@@ -144,6 +144,21 @@ namespace Zentato.Inspection.Service
             {
                 throw new Exception("更新失败");
             }
+        }
+
+        public Task<int> UpdateOneAsync(TdevDevStoreLogViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TdevDevStoreLogViewModel>> GetByConditionAsync(Expression<Func<TdevDevStoreLogViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
         }
 
         #endregion 实现接口

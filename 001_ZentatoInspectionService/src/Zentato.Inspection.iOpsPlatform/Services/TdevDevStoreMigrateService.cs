@@ -70,6 +70,39 @@ namespace Zentato.Inspection.Service
             return dtoList;
         }
 
+        public async Task<TdevDevStoreMigrateViewModel> GetByIdAsync(string id)
+        {
+            var content = await _repository.GetByIdAsync(id);
+            var contentDto = _mapper.Map<TdevDevStoreMigrateViewModel>(content);
+            return contentDto;
+        }
+
+        public async Task DeleteAsync(string id)
+        {
+            var content = await _repository.GetByIdAsync(id);
+            if (content == null)
+            {
+                throw new Exception("数据库中没有此数据");
+            }
+            _repository.Delete(content);
+
+            var result = await _repository.SaveAsync();
+            if (!result)
+            {
+                throw new Exception("删除失败");
+            }
+        }
+
+        public Task<int> UpdateOneAsync(TdevDevStoreMigrateViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
+
         #endregion 实现接口
     }
 }
