@@ -260,5 +260,20 @@ namespace Zentato.Inspection.Service
         {
             return _repository.GetStoreByCodeAsync(code);
         }
+
+        public Task<int> UpdateOneAsync(TpntStoreViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TpntStoreViewModel>> GetByConditionAsync(Expression<Func<TpntStoreViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

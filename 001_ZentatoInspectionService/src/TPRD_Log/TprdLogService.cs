@@ -64,7 +64,7 @@ namespace Zentato.Inspection.Service
             {
                 throw new Exception("数据库中没有此数据");
             }
-            _repository.Update(content);
+            _repository.Delete(content);
             var result = await _repository.SaveAsync();
             if (!result)
             {
@@ -132,6 +132,21 @@ namespace Zentato.Inspection.Service
             {
                 throw new Exception("更新失败");
             }
+        }
+
+        public Task<int> UpdateOneAsync(TprdLogViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TprdLogViewModel>> GetByConditionAsync(Expression<Func<TprdLogViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
         }
     }
 }

@@ -109,5 +109,20 @@ namespace Zentato.Inspection.Service
                 throw new Exception("更新失败");
             }
         }  
+
+        public Task<int> UpdateOneAsync(TprdTypeViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TprdTypeViewModel>> GetByConditionAsync(Expression<Func<TprdTypeViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

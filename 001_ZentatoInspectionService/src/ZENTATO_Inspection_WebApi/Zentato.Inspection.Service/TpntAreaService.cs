@@ -6,6 +6,7 @@ using Zentato.Inspection.Model.Entities;
 using Zentato.Inspection.Repository;
 using System;
 using System.Collections.Generic;
+using System.Linq.Expressions;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -125,6 +126,21 @@ namespace Zentato.Inspection.Service
             {
                 throw new Exception("更新失败");
             }
+        }
+
+        public Task<int> UpdateOneAsync(TpntAreaViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TpntAreaViewModel>> GetByConditionAsync(Expression<Func<TpntAreaViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
         }
     }
 }

@@ -98,5 +98,30 @@ namespace Zentato.Inspection.Service
             var contentDto = _mapper.Map<TpntStoreOrgViewModel>(content);
             return contentDto;
         }
+
+        public async Task DeleteAsync(Guid id)
+        {
+            var content = await this._repository.GetByIdAsync(id);
+            if (content == null)
+            {
+                throw new Exception("数据库中没有此数据");
+            }
+            _repository.Delete(content);
+            var result = await _repository.SaveAsync();
+            if (!result)
+            {
+                throw new Exception("删除失败");
+            }
+        }
+
+        public Task<int> UpdateOneAsync(TpntStoreOrgViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

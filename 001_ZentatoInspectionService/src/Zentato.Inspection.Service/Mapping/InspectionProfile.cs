@@ -33,6 +33,21 @@ namespace Zentato.Inspection.Service
 
 
             // PNT, PRD
+            CreateMap<TPNT_Store, TpntStoreViewModel>().ReverseMap();
+            CreateMap<TpntStoreCreateModel, TPNT_Store>();
+            CreateMap<TpntStoreUpdateModel, TPNT_Store>();
+            CreateMap<TPNT_Type, TpntTypeViewModel>();
+            CreateMap<TPNT_StoreOrg, TpntStoreOrgViewModel>().ReverseMap();
+            CreateMap<TPNT_Area, TpntAreaViewModel>().ReverseMap();
+            CreateMap<TpntAreaUpdateModel, TPNT_Area>();
+            CreateMap<TPRD_Product, TprdProductViewModel>().ReverseMap();
+            CreateMap<TprdProductUpdateModel, TPRD_Product>();
+            CreateMap<TPRD_ProdSKU, TprdProdSKUViewModel>().ReverseMap();
+            CreateMap<TprdProdSKUUpdateModel, TPRD_ProdSKU>();
+            CreateMap<TPRD_Type, TprdTypeViewModel>().ReverseMap();
+            CreateMap<TprdTypeUpdateModel, TPRD_Type>();
+            CreateMap<TPRD_Log, TprdLogViewModel>().ReverseMap();
+            CreateMap<TprdLogUpdateModel, TPRD_Log>();
 
 
             // MTN: push messages, alarm orders, repair orders

@@ -146,5 +146,20 @@ namespace Zentato.Inspection.Service
                 throw new Exception("更新失败");
             }
         }
+
+        public Task<int> UpdateOneAsync(TprdProdSKUViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TprdProdSKUViewModel>> GetByConditionAsync(Expression<Func<TprdProdSKUViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 }
