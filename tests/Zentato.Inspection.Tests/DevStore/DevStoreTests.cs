@@ -196,7 +196,13 @@ namespace Zentato.Inspection.Tests.DevStore
 
             await service.DevOperateByQRCodeAsync(new DevOperateCreateModel { C_DevStoreCode = store.C_ID, C_Type = ((int)DevStoreStatusType.Accept).ToString(), C_LogMsg = "启动" });
             Assert.Equal("2", (await service.GetByIdAsync(store.C_ID)).C_Status);
-            await Task.Delay(1100);
+            // solid waste recorded by a finished dev-ops order on the device's spot since the start
+            var spot = new TISP_Spot { C_Code = Guid.NewGuid(), C_Name = "排口", C_StoreCode = store.C_StoreCode, C_Status = "1" };
+            var devOps = new TMTN_DevOps { C_ID = Guid.NewGuid().ToString(), C_Name = "运维", C_SpotCode = spot.C_Code.ToString(), C_Status = "7" };
+            var waste = new SolidWaste { NameSpecification = "滤袋", SpecificationNumber = "2", SolidWasteUnit = "粉尘", SolidWasteNumber = "5" };
+            db.AddRange(spot, devOps, new TDEV_DevSpot { C_ID = Guid.NewGuid().ToString(), C_DevStoreCode = store.C_ID, C_SpotCode = spot.C_Code.ToString() },
+                new TMTN_DevOpsRecord { C_ID = Guid.NewGuid().ToString(), C_DevOpsCode = devOps.C_ID, C_SpotDevOpsContentCode = "c", C_Status = "7", C_SolidWaste = JsonConvert.SerializeObject(waste), D_CreateOn = DateTime.Now });
+            await db.SaveChangesAsync();
             await service.DevOperateByQRCodeAsync(new DevOperateCreateModel { C_DevStoreCode = store.C_ID, C_Type = running, C_LogMsg = "运行" });
 
             Assert.Equal(running, (await service.GetByIdAsync(store.C_ID)).C_Status);
@@ -209,7 +215,7 @@ namespace Zentato.Inspection.Tests.DevStore
             Assert.Equal(("DrainOutletNumber值", "Pressure值", "ConsumablePowerConsumption值"), (content.DrainOutletNumber, content.Pressure, content.ConsumablePowerConsumption));
             Assert.Equal(logs[1].D_CreateOn, content.RunStartTime, TimeSpan.FromSeconds(1));
             Assert.False(content.RunWhetherNormal);
-            Assert.Equal("/", content.ConsumableName);
+            Assert.Equal(("滤袋", "2", "粉尘", "5"), (content.ConsumableName, content.ConsumableReplacementQuantity, content.WasteName, content.WasteProduction));
 
             Assert.Equal("数据库中没有此数据", (await Assert.ThrowsAsync<Exception>(() => service.DevOperateByQRCodeAsync(new DevOperateCreateModel { C_DevStoreCode = "none", C_Type = running }))).Message);
         }
