@@ -173,7 +173,7 @@ namespace Zentato.Inspection.Service
                 predicate = predicate.And(i => i.C_Record.Contains(searchModel.C_Record));
             }
 
-            var list = await _repository.GetPageAsync(predicate, "-D_CreateOn", searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
+            var list = await _repository.GetPageAsync(predicate, "C_Name,-D_CreateOn", searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             searchModel.TotalCount = list.Totals;
             var dtoList = _mapper.Map<List<TmtnDevOperateRecordViewModel>>(list.Rows);
             return dtoList;

@@ -105,7 +105,7 @@ namespace Zentato.Inspection.Service
            
 
 
-            var list = await _repository.GetPageAsync(predicate, "C_AppCode,-D_CreateOn", searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize, true);
+            var list = await _repository.GetPageAsync(predicate, "C_Name,-D_CreateOn", searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize, true);
             searchModel.TotalCount = list.Totals;
 
             var dtoList = _mapper.Map<List<TSYS_Version>, List<TsysVersionViewModel>>(list.Rows);

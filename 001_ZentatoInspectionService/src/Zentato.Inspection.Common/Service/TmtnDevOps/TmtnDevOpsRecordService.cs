@@ -360,7 +360,7 @@ namespace Zentato.Inspection.Service
                 predicate.And(i => i.C_Record.Contains(searchModel.C_Record));
 
             // 查询数据
-            var list = await _repository.GetPageAsync(predicate, "-D_CreateOn", searchModel.IsPagination,
+            var list = await _repository.GetPageAsync(predicate, "C_Name,-D_CreateOn", searchModel.IsPagination,
                                                         searchModel.PageIndex, searchModel.PageSize);
 
             // 设置搜索信息的总数为查询结果的总数

@@ -89,7 +89,7 @@ namespace Zentato.Inspection.Service
                 predicate = predicate.And(i => i.C_ID.Equals(searchModel.C_ID));
             if (!string.IsNullOrEmpty(searchModel.C_DevOpsContentCode))
                 predicate = predicate.And(i => i.C_DevOpsContentCode.Contains(searchModel.C_DevOpsContentCode));
-            var list = await _repository.GetPageAsync(predicate, "-D_CreateOn", searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize, true);
+            var list = await _repository.GetPageAsync(predicate, "C_Name,-D_CreateOn", searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize, true);
             searchModel.TotalCount = list.Totals;
             var dtoList = _mapper.Map<List<TMTN_SpotDevOpsContent>, List<TmtnSpotDevOpsContentViewModel>>(list.Rows);
             return dtoList;
