@@ -67,11 +67,11 @@ class Handler(BaseHTTPRequestHandler):
 
     def do_GET(self):
         url = urlparse(self.path)
-        query = parse_qs(url.query)
+        query = parse_qs(url.query, keep_blank_values=True)
         names, groups = query.get("name"), query.get("group")
 
         def wanted(r):
-            return (not names or r["name"] in names) and (not groups or r["group"] in groups)
+            return (not names or r["name"] in names) and (not groups or (r["group"] or "") in groups)
 
         box = self.box_of(url.path)
         if box is not None:
