@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 using Zentato.Inspection.Service.Interface;
 using AutoMapper;
@@ -86,6 +87,45 @@ namespace Zentato.Inspection.Service
             var pageResult = await _repository.GetSpotsRegionAsyncByPage(searchViewModel);
             searchViewModel.TotalCount = (pageResult == null ? 0 : pageResult.Totals);
             return pageResult?.Rows;
+        }
+
+        public Task CreateOneAsync(TispSpotsRegionViewModel viewModel) =>
+            CreateSpotsRegionsAsync(new TispSpotRegionCreateViewModel { RegionIdList = new List<Guid> { viewModel.C_RegionID }, SpotIdList = viewModel.RegionSpotList.Select(s => s.C_SpotID).ToList() });
+
+        public async Task<TispSpotsRegionViewModel> GetByIdAsync(Guid id) =>
+            (await GetSpotsRegionAsyncByPage(new TispSpotRegionSearchModel { RegionId = id.ToString() }))?.FirstOrDefault();
+
+        public async Task UpdateAsync(Guid id, TispContentUpdateViewModel updateModel)
+        {
+            var content = await _repository.GetByIdAsync(id);
+            if (content == null)
+            {
+                throw new Exception("没有此巡检路径");
+            }
+            content.C_Remark = updateModel.C_Remark;
+            content.C_LastUpdatedBy = _claims.ApiUserId;
+            content.D_LastUpdatedOn = DateTime.Now;
+            _repository.Update(content);
+            var result = await _repository.SaveAsync();
+            if (!result)
+            {
+                throw new Exception("更新失败");
+            }
+        }
+
+        public Task<int> UpdateOneAsync(TispSpotsRegionViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TispSpotsRegionViewModel>> GetByConditionAsync(Expression<Func<TispSpotsRegionViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 using LinqKit;
 using Zentato.Inspection.Service.Interface;
@@ -87,6 +88,45 @@ namespace Zentato.Inspection.Service
             var pageResult = await _repository.GetSpotsRouteAsyncByPage(searchViewModel);
             searchViewModel.TotalCount = (pageResult == null ? 0 : pageResult.Totals);
             return pageResult?.Rows;
+        }
+
+        public Task CreateOneAsync(TispSpotsRouteViewModel viewModel) =>
+            CreateSpotsRoutesAsync(new TispSpotRouteCreateViewModel { routeIdList = new List<Guid> { viewModel.C_RouteID }, spotIdList = viewModel.RouteSpotList.Select(s => s.C_SpotID).ToList() });
+
+        public async Task<TispSpotsRouteViewModel> GetByIdAsync(Guid id) =>
+            (await GetSpotsRouteAsyncByPage(new TispSpotRouteSearchModel { RouteId = id.ToString() }))?.FirstOrDefault();
+
+        public async Task UpdateAsync(Guid id, TispContentUpdateViewModel updateModel)
+        {
+            var content = await _repository.GetByIdAsync(id);
+            if (content == null)
+            {
+                throw new Exception("没有此巡检路径");
+            }
+            content.C_Remark = updateModel.C_Remark;
+            content.C_LastUpdatedBy = _claims.ApiUserId;
+            content.D_LastUpdatedOn = DateTime.Now;
+            _repository.Update(content);
+            var result = await _repository.SaveAsync();
+            if (!result)
+            {
+                throw new Exception("更新失败");
+            }
+        }
+
+        public Task<int> UpdateOneAsync(TispSpotsRouteViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TispSpotsRouteViewModel>> GetByConditionAsync(Expression<Func<TispSpotsRouteViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
         }
     }
 }

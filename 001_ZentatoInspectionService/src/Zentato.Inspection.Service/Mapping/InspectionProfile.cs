@@ -67,6 +67,21 @@ namespace Zentato.Inspection.Service
 
 
             // ISP: spots, contents
+            CreateMap<TISP_Content, TispContentViewModel>().ReverseMap();
+            CreateMap<TISP_Content, TISP_Content>();
+            CreateMap<TispContentUpdateViewModel, TISP_Content>();
+            CreateMap<TISP_ContentGroup, TispContentGroupViewModel>().ReverseMap();
+            CreateMap<TispContentUpdateGroupViewModel, TISP_ContentGroup>();
+            CreateMap<TISP_ContentGroupItem, TispContentGroupItemViewModel>().ReverseMap();
+            CreateMap<TISP_SpotContent, TispSpotContentViewModel>().ReverseMap();
+            CreateMap<TISP_SpotContent, TispContentViewModel>();
+            CreateMap<TispSpotContentUpdateViewModel, TISP_SpotContent>();
+            CreateMap<TISP_SpotUser, TispSpotUserViewModel>().ReverseMap();
+            CreateMap<TispSpotUserUpdateViewModel, TISP_SpotUser>();
+            CreateMap<TISP_Spot, TispSpotViewModel>().ReverseMap();
+            CreateMap<TispSpotCreateViewModel, TISP_Spot>();
+            CreateMap<TispSpotByDevCreateViewModel, TISP_Spot>();
+            CreateMap<TispSpotUpdateViewModel, TISP_Spot>();
 
 
             // ISP: records, reports; SEC

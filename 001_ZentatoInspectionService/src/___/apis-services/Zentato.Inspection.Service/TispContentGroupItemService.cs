@@ -114,5 +114,27 @@ namespace Zentato.Inspection.Service
                 throw new Exception("删除失败");
             }
         }
+
+        public async Task<IEnumerable<TispContentGroupItemViewModel>> GetAllAsync()
+        {
+            var pagedList = await _repository.GetAllAsync();
+            return _mapper.Map<IEnumerable<TispContentGroupItemViewModel>>(pagedList).ToList();
+        }
+
+        public async Task<TispContentGroupItemViewModel> GetByIdAsync(Guid id)
+        {
+            var content = await _repository.GetByIdAsync(id);
+            return _mapper.Map<TispContentGroupItemViewModel>(content);
+        }
+
+        public Task<int> UpdateOneAsync(TispContentGroupItemViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -117,5 +117,21 @@ namespace Zentato.Inspection.Service
                 throw new Exception("更新失败");
             }
         }
+
+        public async Task<TispContentGroupViewModel> GetByIdAsync(Guid id)
+        {
+            var content = await _repository.GetByIdAsync(id);
+            return _mapper.Map<TispContentGroupViewModel>(content);
+        }
+
+        public Task<int> UpdateOneAsync(TispContentGroupViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

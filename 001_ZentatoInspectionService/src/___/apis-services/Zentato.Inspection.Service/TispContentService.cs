@@ -60,7 +60,7 @@ namespace Zentato.Inspection.Service
         public async Task<bool> CreateIspContent(List<TISP_Content> contentArray, List<TISP_ContentGroup> contentGroupArray, List<TISP_ContentGroupItem> groupItemArray)
         {
             bool result = false;
-
+            _unitOfWork.BeginTransaction();
             try
             {
                 if (contentArray.Count > 0)
@@ -179,6 +179,21 @@ namespace Zentato.Inspection.Service
             {
                 throw new Exception("更新失败");
             }
+        }
+
+        public Task<int> UpdateOneAsync(TispContentViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TispContentViewModel>> GetByConditionAsync(Expression<Func<TispContentViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
         }
     }
 }
