@@ -129,5 +129,51 @@ namespace Zentato.Inspection.Service
             var result =  await _repository.GetSecurityRecordItemsAsync(searchModel);
             return result;
         }
+
+        public Task CreateOneAsync(TsecRecordItemViewModel viewModel) => CreateSecurityRecordItemAsync(new TsecRecordItemCreateViewModel
+        {
+            C_RecordItemCode = viewModel.C_RecordItemCode, C_SecurityContent = viewModel.C_SecurityContent, C_Remark = viewModel.C_Remark, C_Status = viewModel.C_Status
+        });
+
+        /// <summary>
+        /// 根据Id获取
+        /// </summary>
+        /// <param name="id"></param>
+        /// <returns></returns>
+        public async Task<TsecRecordItemViewModel> GetByIdAsync(Guid id)
+        {
+            var content = await _repository.GetByIdAsync(id);
+            return _mapper.Map<TsecRecordItemViewModel>(content);
+        }
+
+        /// <summary>
+        /// 删除
+        /// </summary>
+        /// <param name="id"></param>
+        /// <returns></returns>
+        public async Task DeleteAsync(Guid id)
+        {
+            var content = await _repository.GetByIdAsync(id);
+            if (content == null)
+            {
+                throw new Exception("没有此安检记录项");
+            }
+            _repository.Delete(content);
+            bool result = await _repository.SaveAsync();
+            if (!result)
+            {
+                throw new Exception("删除失败");
+            }
+        }
+
+        public Task<int> UpdateOneAsync(TsecRecordItemViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

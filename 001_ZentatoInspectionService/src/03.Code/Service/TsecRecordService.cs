@@ -116,5 +116,20 @@ namespace Zentato.Inspection.Service
                 throw new Exception("更新失败");
             }
         }
+
+        public Task<int> UpdateOneAsync(TsecRecordViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TsecRecordViewModel>> GetByConditionAsync(Expression<Func<TsecRecordViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -395,5 +395,22 @@ namespace Zentato.Inspection.Service
 
         }
         #endregion
+
+        public Task<TispRecordViewModel> GetRecordAsync(Guid id) => GetByIdAsync(id);
+
+        public Task<int> UpdateOneAsync(TispRecordViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TispRecordViewModel>> GetByConditionAsync(Expression<Func<TispRecordViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -70,6 +70,16 @@ namespace Zentato.Inspection.Service
 
 
             // ISP: records, reports; SEC
+            CreateMap<TISP_Record, TispRecordViewModel>().ReverseMap();
+            CreateMap<TispRecordCreateViewModel, TISP_Record>();
+            CreateMap<TispRecordItemCreateViewModel, TISP_RecordItem>();
+            CreateMap<TispRecordUpdateViewModel, TISP_Record>();
+            CreateMap<TispRecordImageViewModel, TISP_RecordImage>();
+            CreateMap<ReportViewModel, TISP_Report>();
+            CreateMap<ReportUpdateViewModel, TISP_Report>();
+            CreateMap<TSEC_Record, TsecRecordViewModel>().ReverseMap();
+            CreateMap<TsecRecordUpdateViewModel, TSEC_Record>();
+            CreateMap<TISP_SecurityItem, TsecRecordItemViewModel>().ReverseMap();
 
 
             // DEV: device stores
