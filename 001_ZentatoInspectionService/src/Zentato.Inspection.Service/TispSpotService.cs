@@ -557,5 +557,20 @@ namespace Zentato.Inspection.Service
                 throw new Exception("更新失败");
             }
         }
+
+        public Task<int> UpdateOneAsync(TispSpotViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TispSpotViewModel>> GetByConditionAsync(System.Linq.Expressions.Expression<Func<TispSpotViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -138,7 +138,7 @@ namespace Zentato.Inspection.Service
             if (!string.IsNullOrEmpty(searchModel.C_QRCode))
                 predicate = predicate.And(i => i.C_QRCode.Equals(searchModel.C_QRCode));
             if (!string.IsNullOrEmpty(searchModel.C_SpotCode))
-                predicate = predicate.And(i => i.C_SpotCode.Equals(searchModel.C_SpotCode));
+                predicate = predicate.And(i => i.C_SpotCode.ToString().Equals(searchModel.C_SpotCode));
             if (!string.IsNullOrEmpty(searchModel.C_AreaCode))
                 predicate = predicate.And(i => i.C_AreaCode.Equals(searchModel.C_AreaCode));
             if (!string.IsNullOrEmpty(searchModel.C_StoreCode))
