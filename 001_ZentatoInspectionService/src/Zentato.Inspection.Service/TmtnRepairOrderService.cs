@@ -381,5 +381,20 @@ namespace Zentato.Inspection.Service
 
 
         }
+
+        public Task<int> UpdateOneAsync(TmtnRepairOrderViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TmtnRepairOrderViewModel>> GetByConditionAsync(System.Linq.Expressions.Expression<Func<TmtnRepairOrderViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -501,5 +501,14 @@ namespace Zentato.Inspection.Service.MTN
         }
         #endregion
 
+        public Task<int> UpdateOneAsync(AlarmOrderViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -87,6 +87,19 @@ namespace Zentato.Inspection.Service
 
 
             // MTN: push messages, alarm orders, repair orders
+            CreateMap<TMTN_PushMsgTo, TmtnPushMsgToViewModel>().ReverseMap();
+            CreateMap<TmtnPushMsgToUpdateModel, TMTN_PushMsgTo>();
+            CreateMap<TMTN_PushMsgResult, TmtnPushMsgResultViewModel>().ReverseMap();
+            CreateMap<TMTN_PushMsgResultModel, TmtnPushMsgResultViewModel>();
+            CreateMap<TmtnPushMsgResultUpdateModel, TMTN_PushMsgResult>();
+            CreateMap<TmtnPushMsgResultCreateModel, TMTN_PushMsgResult>();
+            CreateMap<AlarmOrderViewModel, TMTN_AlarmOrder>();
+            CreateMap<AddAlarmOrderViewModel, TMTN_AlarmOrder>();
+            CreateMap<TMTN_AlarmHandleRecordApp, AlarmOrderFile>();
+            CreateMap<AlarmShadowRecordModel, TMTN_AlarmShadowRecord>();
+            CreateMap<TMTN_RepairOrder, TmtnRepairOrderViewModel>().ReverseMap();
+            CreateMap<TMTN_RepairOrderItem, TmtnRepairOrderItemViewModel>().ReverseMap();
+            CreateMap<TmtnRepairOrderItemUpdateModel, TMTN_RepairOrderItem>();
 
 
             // MTN: device operations

@@ -230,5 +230,20 @@ namespace Zentato.Inspection.Service
                 throw new Exception("更新失败");
             }
         }
+
+        public Task<int> UpdateOneAsync(TmtnPushMsgResultViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TmtnPushMsgResultViewModel>> GetByConditionAsync(System.Linq.Expressions.Expression<Func<TmtnPushMsgResultViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -147,7 +147,7 @@ namespace Zentato.Inspection.Service
                 throw new Exception("数据库中没有此数据");
             }
 
-            _repository.Update(content);
+            _repository.Delete(content);
             var result = await _repository.SaveAsync();
 
             if (result)
@@ -173,7 +173,7 @@ namespace Zentato.Inspection.Service
                 throw new Exception("没有此数据");
             }
 
-            _repository.Update(content);
+            _repository.Delete(content);
             var result = await _repository.SaveAsync();
 
             if (result)

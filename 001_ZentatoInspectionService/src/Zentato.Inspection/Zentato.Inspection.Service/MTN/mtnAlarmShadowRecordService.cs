@@ -6,6 +6,7 @@ using Zentato.Inspection.Repository.Interface;
 using Zentato.Inspection.Service.SYS.Interface;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Zentato.Inspection.Repository.MTN.Interface;
 using Zentato.Inspection.Model.ViewModel.MTN;
@@ -45,6 +46,47 @@ namespace Zentato.Inspection.Service.MTN
         public async Task<IEnumerable<AlarmShadowRecordModel>> GetConditionAsync(AlarmShadowRecordSearch searchModel)
         {
             return await _repository.GetList(searchModel);
+        }
+
+        public async Task CreateOneAsync(AlarmShadowRecordModel viewModel)
+        {
+            var content = _mapper.Map<TMTN_AlarmShadowRecord>(viewModel);
+            content.C_ID = Guid.NewGuid().ToString();
+            _repository.Create(content);
+            var result = await _repository.SaveAsync();
+            if (!result)
+            {
+                throw new Exception("创建失败");
+            }
+        }
+
+        public async Task<AlarmShadowRecordModel> GetByIdAsync(string id)
+        {
+            return (await GetConditionAsync(new AlarmShadowRecordSearch { C_ID = id, IsPagination = false })).FirstOrDefault();
+        }
+
+        public async Task DeleteAsync(string id)
+        {
+            var content = await _repository.GetByIdAsync(id);
+            if (content == null)
+            {
+                throw new Exception("数据库中没有此数据");
+            }
+            var result = await _repository.RemoveAsync(content);
+            if (result <= 0)
+            {
+                throw new Exception("删除失败");
+            }
+        }
+
+        public Task<int> UpdateOneAsync(AlarmShadowRecordModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(string id)
+        {
+            throw new NotSupportedException();
         }
     }
 }

@@ -20,7 +20,6 @@ namespace Zentato.Inspection.Model.Entities
         /// <summary>
         /// 消息内容
         /// </summary> 
-        [MaxLength(255)]
         [Required]
         public string C_Content { get; set; }
 
