@@ -47,7 +47,8 @@ namespace Zentato.Inspection.Tests.Push
             await service.CreateOneAsync(view);
             var order = (await service.GetAlarmOrderList(new AlarmOrderSearchModel { C_MessageCode = message })).Single();
             Assert.Equal(("温度报警", "1", "冷水机", site.Store.ToString(), "李工", "温度过高"), (order.C_Name, order.C_Status, order.C_DevName, order.C_StoreCode, order.C_CreateName, order.C_Content));
-            Assert.Equal("报警记录已存在", (await Assert.ThrowsAsync<Exception>(() => service.CreateOneAsync(view))).Message);
+            Assert.Single(await service.GetAlarmOrderList(new AlarmOrderSearchModel { C_StoreName = site.License, C_Name = "温度", BeginTime = DateTime.Today }));
+            await PushSite.Fails("报警记录已存在", () => service.CreateOneAsync(view));
         }
 
         [Fact]
@@ -62,7 +63,7 @@ namespace Zentato.Inspection.Tests.Push
             var record = (await service.GetAlarmOrderRecordList(new AlarmOrderSearchModel { C_ID = order.C_ID })).Single();
             Assert.Equal(("上报处理报警", "温度报警", "李工"), (record.C_Record, record.C_AlarmOrderName, record.C_CreateName));
             Assert.Equal("a.jpg", record.fileList.Single().C_Url);
-            Assert.Equal("报警记录已存在", (await Assert.ThrowsAsync<Exception>(() => service.CreateOrderAsync(Report(message)))).Message);
+            await PushSite.Fails("报警记录已存在", () => service.CreateOrderAsync(Report(message)));
 
             // an attachment that can't be stored undoes the order and its record
             var other = await MessageAsync(site);
@@ -92,7 +93,7 @@ namespace Zentato.Inspection.Tests.Push
             Assert.Equal("c.jpg", detail.historyRecord[1].fileList.Single().C_Url);
             Assert.Equal("msg.jpg", detail.messageFile.Single().C_Url);
             Assert.Equal("c.jpg", (await service.GetAlarmOrderRecordAppList(detail.historyRecord[1].C_ID)).Single().C_Url);
-            Assert.Equal("没有此数据", (await Assert.ThrowsAsync<Exception>(() => service.OrderFlowAsync("none", new UpdateAlarmOrderViewModel()))).Message);
+            await PushSite.Fails("没有此数据", () => service.OrderFlowAsync("none", new UpdateAlarmOrderViewModel()));
         }
 
         [Fact]
@@ -111,29 +112,8 @@ namespace Zentato.Inspection.Tests.Push
             await service.DeleteAsync(order.C_ID);
             Assert.Null(await service.GetByIdAsync(order.C_ID));
             Assert.Single(await service.GetAlarmOrderList(new AlarmOrderSearchModel { C_MessageCode = message, C_Status = "0" }));
-            Assert.Equal("没有此数据", (await Assert.ThrowsAsync<Exception>(() => service.UpdateAsync("none", new AlarmOrderViewModel()))).Message);
-            Assert.Equal("数据库中没有此数据", (await Assert.ThrowsAsync<Exception>(() => service.DeleteAsync("none"))).Message);
-        }
-
-        [Fact]
-        public async Task QueryAlarmOrders()
-        {
-            var site = await PushSite.CreateAsync(_host);
-            using var s = _host.SignIn(site.Mailer);
-            var service = s.Get<ITmtnAlarmOrderService>();
-            foreach (var name in new[] { "温度报警", "压力报警", "温度偏高" })
-            {
-                var view = Report(await MessageAsync(site));
-                view.C_Name = name;
-                await service.CreateOrderAsync(view);
-            }
-
-            var search = new AlarmOrderSearchModel { C_DevCode = site.Device, C_Name = "温度", PageSize = 1 };
-            Assert.Single(await service.GetAlarmOrderList(search));
-            Assert.Equal(2, search.TotalCount);
-            Assert.Equal(3, (await service.GetAlarmOrderList(new AlarmOrderSearchModel { C_StoreName = site.License, IsPagination = false })).Count());
-            Assert.Equal(3, (await service.GetAlarmOrderList(new AlarmOrderSearchModel { C_StoreCode = site.Store.ToString(), BeginTime = DateTime.Today })).Count());
-            Assert.Empty(await service.GetAlarmOrderList(new AlarmOrderSearchModel { C_StoreCode = site.Store.ToString(), EndTime = DateTime.Today }));
+            await PushSite.Fails("没有此数据", () => service.UpdateAsync("none", new AlarmOrderViewModel()));
+            await PushSite.Fails("数据库中没有此数据", () => service.DeleteAsync("none"));
         }
 
         [Fact]

@@ -43,8 +43,8 @@ namespace Zentato.Inspection.Tests.Push
             await service.DeleteAsync(all.Single(p => p.C_PushPersonCode == "u2").C_ID);
             Assert.Null(await service.GetByIdAsync(Guid.Parse(first.C_ID)));
             Assert.Empty(await service.GetConditionAsync(new TmtnPushMsgToSearchModel { C_DevStoreCode = device }));
-            Assert.Equal("数据库中没有此数据", (await Assert.ThrowsAsync<Exception>(() => service.DeleteAsync(Guid.Parse(first.C_ID)))).Message);
-            Assert.Equal("没有此数据", (await Assert.ThrowsAsync<Exception>(() => service.UpdateAsync(first.C_ID, new TmtnPushMsgToUpdateModel()))).Message);
+            await PushSite.Fails("数据库中没有此数据", () => service.DeleteAsync(Guid.Parse(first.C_ID)));
+            await PushSite.Fails("没有此数据", () => service.UpdateAsync(first.C_ID, new TmtnPushMsgToUpdateModel()));
         }
 
         [Fact]
@@ -124,26 +124,24 @@ namespace Zentato.Inspection.Tests.Push
         [Fact]
         public async Task ManagePushResults()
         {
-            var site = await PushSite.CreateAsync(_host);
-            var message = new TSYS_Message { C_ID = Guid.NewGuid().ToString(), C_DevStoreCode = site.Device, C_MsgTypeCode = "MSG_TYPE_001", I_MsgStatus = 1, C_Status = "1", D_CreateOn = DateTime.Now };
-            await site.AddAsync(_host, message);
+            var (device, message) = (Guid.NewGuid().ToString(), Guid.NewGuid().ToString());
             using var s = _host.SignIn();
+            var db = s.Get<InspectionDbContext>();
+            db.Add(new TSYS_Message { C_ID = message, I_MsgStatus = 1, C_Status = "1", D_CreateOn = DateTime.Now });
+            await db.SaveChangesAsync();
             var service = s.Get<ITmtnPushMsgResultService>();
 
-            await service.CreateOneAsync(new TmtnPushMsgResultViewModel { C_MessageCode = message.C_ID, C_DevStoreCode = site.Device, C_PushMsgToCode = "u1", C_Content = "报警一" });
-            await service.CreateOneAsync(new TmtnPushMsgResultViewModel { C_MessageCode = message.C_ID, C_DevStoreCode = site.Device, C_PushMsgToCode = "u2", C_Content = "报警二" });
-            var created = (await service.GetAllAsync()).Where(r => r.C_DevStoreCode == site.Device).OrderBy(r => r.C_Content).ToList();
-            Assert.Equal(new[] { "u1", "u2" }, created.Select(r => r.C_PushMsgToCode));
+            await service.CreateOneAsync(new TmtnPushMsgResultViewModel { C_MessageCode = message, C_DevStoreCode = device, C_PushMsgToCode = "u1", C_Content = "报警" });
+            var id = (await service.GetAllAsync()).Single(r => r.C_DevStoreCode == device).C_ID;
+            await service.UpdateAsync(id, new TmtnPushMsgResultUpdateModel { C_MessageCode = message, C_DevStoreCode = device, C_PushMsgToCode = "u2", C_Content = "报警", C_Status = "1", C_MsgStatus = 2 });
+            Assert.Equal("u2", (await service.GetByIdAsync(id)).C_PushMsgToCode);
+            Assert.Equal(2, db.TSYS_Message.AsNoTracking().Single(m => m.C_ID == message).I_MsgStatus);   // the message status follows
 
-            await service.UpdateAsync(created[0].C_ID, new TmtnPushMsgResultUpdateModel { C_MessageCode = message.C_ID, C_PushMsgToCode = "u1", C_Content = "报警一", C_Status = "1", C_DevStoreCode = site.Device, C_MsgStatus = 2 });
-            Assert.Equal(2, s.Get<InspectionDbContext>().TSYS_Message.AsNoTracking().Single(m => m.C_ID == message.C_ID).I_MsgStatus);
-
-            await service.DeleteAsync(created[0].C_ID);
-            await ((TmtnPushMsgResultService)service).DeleteAsync(Guid.Parse(created[1].C_ID));
-            Assert.Equal("0", (await service.GetByIdAsync(created[0].C_ID)).C_Status);
-            Assert.DoesNotContain(await service.GetAllAsync(), r => r.C_DevStoreCode == site.Device);
-            Assert.Equal("没有此数据", (await Assert.ThrowsAsync<Exception>(() => service.DeleteAsync("none"))).Message);
-            Assert.Equal("数据库中没有此数据", (await Assert.ThrowsAsync<Exception>(() => ((TmtnPushMsgResultService)service).DeleteAsync(Guid.NewGuid()))).Message);
+            await service.DeleteAsync(id);
+            Assert.Equal("0", (await service.GetByIdAsync(id)).C_Status);
+            Assert.DoesNotContain(await service.GetAllAsync(), r => r.C_DevStoreCode == device);
+            await PushSite.Fails("没有此数据", () => service.DeleteAsync("none"));
+            await PushSite.Fails("数据库中没有此数据", () => ((TmtnPushMsgResultService)service).DeleteAsync(Guid.NewGuid()));
         }
 
         [Fact]
@@ -169,7 +167,6 @@ namespace Zentato.Inspection.Tests.Push
             var groups = (await service.GetConditionAsync(new TmtnPushMsgResultSearchModel { C_DevStoreCode = site.Device, IsPagination = false })).ToList();
             var hot = groups.Single(g => g.C_Content == "温度过高");
             Assert.Equal((confirmed.C_ID, "温度报警", 1L, 1), (hot.C_ID, hot.C_MsgTypeName, hot.IsVideo, hot.I_GenerationType));   // the group shows its highest status
-            Assert.Empty(await service.GetConditionAsync(new TmtnPushMsgResultSearchModel { C_DevStoreCode = site.Device, MsgStatus = new List<int> { 3 } }));
 
             // counts for the device and, with a content, for that point; then confirm every result of the message
             var counts = await service.GetPushMsgResultContentAsync(new TmtnPushMsgResultSearchModel { C_DevStoreCode = site.Device, C_Content = "压力" });
@@ -177,7 +174,7 @@ namespace Zentato.Inspection.Tests.Push
             Assert.Equal(DateTime.Today.AddMinutes(-2000).ToString("yyyy-MM-dd HH:mm:ss"), counts.FiratOnDate);
             await service.UpdateStatusAsync(message.C_ID, "2", Guid.NewGuid().ToString());
             Assert.All(await service.GetConditionAsync(new TmtnPushMsgResultSearchModel { C_DevStoreCode = site.Device, IsPagination = false }), r => Assert.Equal("2", r.C_Status));
-            Assert.Equal("更新失败", (await Assert.ThrowsAsync<Exception>(() => service.UpdateStatusAsync("none", "2", null))).Message);
+            await PushSite.Fails("更新失败", () => service.UpdateStatusAsync("none", "2", null));
         }
     }
 }

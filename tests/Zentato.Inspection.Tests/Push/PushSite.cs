@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
+using Xunit;
 using Zentato.Inspection.Model.Entities;
 
 namespace Zentato.Inspection.Tests.Push
@@ -49,6 +50,8 @@ namespace Zentato.Inspection.Tests.Push
         {
             C_ID = Guid.NewGuid().ToString(), C_DevStoreCode = Device, C_PushPersonCode = user.ToString(), C_MsgTypeCode = msgType, C_PushTypeCode = pushType, D_CreateOn = DateTime.Now,
         };
+
+        public static async Task Fails(string message, Func<Task> action) => Assert.Equal(message, (await Assert.ThrowsAsync<Exception>(action)).Message);
 
         /// <summary>The template messages the WeChat stand-in got for this site's WeChat user.</summary>
         public async Task<JArray> WeChatMessagesAsync(InspectionHost host)

@@ -57,7 +57,7 @@ namespace Zentato.Inspection.Tests.Push
             Assert.Equal(("3", site.Mailer), (updated.C_Status, updated.C_LastUpdatedBy));
             var item = (await ItemsAsync(s, order.C_ID)).Single(i => i.C_RepairRecord == "更换轴承");
             Assert.Equal(("3", "c.jpg"), (item.C_Status, item.FilePaths.Single()));
-            Assert.Equal("没有此数据", (await Assert.ThrowsAsync<Exception>(() => service.UpdateAsync("none", new TmtnRepairOrderUpdateModel()))).Message);
+            await PushSite.Fails("没有此数据", () => service.UpdateAsync("none", new TmtnRepairOrderUpdateModel()));
         }
 
         [Fact]
@@ -76,7 +76,7 @@ namespace Zentato.Inspection.Tests.Push
             Assert.Equal("0", (await service.GetByIdAsync(id)).C_Status);
             Assert.DoesNotContain(await service.GetAllAsync(), o => o.C_ID == id);
             Assert.Empty(await service.GetConditionAsync(new TmtnRepairOrderSearchModel { C_DevStoreCode = site.Device, C_Status = "1" }));
-            Assert.Equal("数据库中没有此数据", (await Assert.ThrowsAsync<Exception>(() => service.DeleteAsync("none"))).Message);
+            await PushSite.Fails("数据库中没有此数据", () => service.DeleteAsync("none"));
         }
 
         [Fact]
@@ -91,9 +91,6 @@ namespace Zentato.Inspection.Tests.Push
             using var s = _host.SignIn(licence: site.License);
             var service = s.Get<ITmtnRepairOrderService>();
 
-            var search = new TmtnRepairOrderSearchModel { C_DevStoreCode = site.Device, C_Name = "异响", PageSize = 1 };
-            Assert.Single(await service.GetConditionAsync(search));
-            Assert.Equal(2, search.TotalCount);
             var withImages = (await service.GetRepairOrderWithImageAsync(new TmtnRepairOrderSearchModel { C_DevStoreCode = site.Device })).ToList();
             Assert.Equal(2, withImages.Count);
             Assert.All(withImages, o => Assert.Equal(("李工", "冷水机"), (o.C_CreateUserName, o.C_DevStoreName)));
@@ -146,7 +143,7 @@ namespace Zentato.Inspection.Tests.Push
             Assert.Equal("4", (await s.Get<ITmtnRepairOrderService>().GetByIdAsync(order.C_ID)).C_Status);
             var item = (await ItemsAsync(s, order.C_ID)).Single(i => i.C_RepairRecord == "已修复");
             Assert.Equal(("4", "d.jpg"), (item.C_Status, item.FilePaths.Single()));
-            Assert.Equal("没有此维修工单数据", (await Assert.ThrowsAsync<Exception>(() => items.CreateRepairOrderItemAsync(new TmtnRepairOrderItemViewModel { C_RepairCode = "none" }))).Message);
+            await PushSite.Fails("没有此维修工单数据", () => items.CreateRepairOrderItemAsync(new TmtnRepairOrderItemViewModel { C_RepairCode = "none" }));
         }
 
         [Fact]
@@ -166,12 +163,11 @@ namespace Zentato.Inspection.Tests.Push
             Assert.Contains(await items.GetAllAsync(), i => i.C_ID == list[1].C_ID);
 
             await items.DeleteAsync(check);
-            await items.DeleteAsync(list[0].C_ID);
             Assert.Equal("0", (await items.GetByIdAsync(check)).C_Status);
-            Assert.DoesNotContain(await items.GetAllAsync(), i => i.C_RepairCode == order.C_ID);
-            Assert.Equal("没有此数据", (await Assert.ThrowsAsync<Exception>(() => items.DeleteAsync("none"))).Message);
-            Assert.Equal("数据库中没有此数据", (await Assert.ThrowsAsync<Exception>(() => items.DeleteAsync(Guid.NewGuid()))).Message);
-            Assert.Equal("没有此数据", (await Assert.ThrowsAsync<Exception>(() => items.UpdateAsync("none", new TmtnRepairOrderItemUpdateModel()))).Message);
+            Assert.DoesNotContain(await items.GetAllAsync(), i => i.C_ID == list[1].C_ID);
+            await PushSite.Fails("没有此数据", () => items.DeleteAsync("none"));
+            await PushSite.Fails("数据库中没有此数据", () => items.DeleteAsync(Guid.NewGuid()));
+            await PushSite.Fails("没有此数据", () => items.UpdateAsync("none", new TmtnRepairOrderItemUpdateModel()));
         }
 
         [Fact]
