@@ -105,7 +105,7 @@ namespace Zentato.Inspection.Service
            
 
 
-            var list = await _repository.GetPageAsync(predicate, "C_Name,-D_CreateOn", searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize, true);
+            var list = await _repository.GetPageAsync(predicate, "C_AppCode,-D_CreateOn", searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize, true);
             searchModel.TotalCount = list.Totals;
 
             var dtoList = _mapper.Map<List<TSYS_Version>, List<TsysVersionViewModel>>(list.Rows);
@@ -151,6 +151,21 @@ namespace Zentato.Inspection.Service
                 throw new Exception("更新失败");
             }
 
+        }
+
+        public Task<int> UpdateOneAsync(TsysVersionViewModel viewModel, params string[] fields)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<bool> IsExistAsync(Guid id)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<TsysVersionViewModel>> GetByConditionAsync(System.Linq.Expressions.Expression<Func<TsysVersionViewModel, bool>> expression)
+        {
+            throw new NotSupportedException();
         }
     }
 }

@@ -27,6 +27,26 @@ namespace Zentato.Inspection.Service
 
 
             // SYS: users, roles, privileges, organisations, posts, login log, versions
+            CreateMap<TSYS_User, TsysUserViewModel>();
+            CreateMap<TsysUserViewModel, TsysUserCreateViewModel>()
+                .ForMember(d => d.RoleCodeList, o => o.MapFrom(s => s.UserRole == System.Guid.Empty ? new System.Guid[0] : new[] { s.UserRole }));
+            CreateMap<TsysUserCreateViewModel, TSYS_User>();
+            CreateMap<TsysUserUpdateViewModel, TSYS_User>();
+            CreateMap<TSYS_UserRole, TsysUserRoleViewModel>().ReverseMap();
+            CreateMap<TSYS_UserPost, TsysUserPostViewModel>().ReverseMap();
+            CreateMap<TSYS_Role, TsysRoleViewModel>().ReverseMap();
+            CreateMap<TsysRoleCreateViewModel, TSYS_Role>();
+            CreateMap<TsysRoleUpdateViewModel, TSYS_Role>();
+            CreateMap<TSYS_RoleHand, TSYSRoleHandViewModel>().ReverseMap();
+            CreateMap<TSYS_Priv, TsysPrivViewModel>().ReverseMap();
+            CreateMap<TSYS_Org, TsysOrganizeViewModel>().ReverseMap();
+            CreateMap<TsysOrganizeCreateViewModel, TSYS_Org>();
+            CreateMap<TsysOrganizeUpdateViewModel, TSYS_Org>();
+            CreateMap<TSYS_Post, TsysPostViewModel>().ReverseMap();
+            CreateMap<TsysPostUpdateViewModel, TSYS_Post>();
+            CreateMap<TSYS_Login, sysLoginViewModel>().ReverseMap();
+            CreateMap<TSYS_Version, TsysVersionViewModel>().ReverseMap();
+            CreateMap<TsysVersionUpdateModel, TSYS_Version>();
 
 
             // SYS: licences, messages; BDM
@@ -49,9 +69,37 @@ namespace Zentato.Inspection.Service
 
 
             // PNT, PRD
+            CreateMap<TPNT_Store, TpntStoreViewModel>().ReverseMap();
+            CreateMap<TpntStoreCreateModel, TPNT_Store>();
+            CreateMap<TpntStoreUpdateModel, TPNT_Store>();
+            CreateMap<TPNT_Type, TpntTypeViewModel>();
+            CreateMap<TPNT_StoreOrg, TpntStoreOrgViewModel>().ReverseMap();
+            CreateMap<TPNT_Area, TpntAreaViewModel>().ReverseMap();
+            CreateMap<TpntAreaUpdateModel, TPNT_Area>();
+            CreateMap<TPRD_Product, TprdProductViewModel>().ReverseMap();
+            CreateMap<TprdProductUpdateModel, TPRD_Product>();
+            CreateMap<TPRD_ProdSKU, TprdProdSKUViewModel>().ReverseMap();
+            CreateMap<TprdProdSKUUpdateModel, TPRD_ProdSKU>();
+            CreateMap<TPRD_Type, TprdTypeViewModel>().ReverseMap();
+            CreateMap<TprdTypeUpdateModel, TPRD_Type>();
+            CreateMap<TPRD_Log, TprdLogViewModel>().ReverseMap();
+            CreateMap<TprdLogUpdateModel, TPRD_Log>();
 
 
             // MTN: push messages, alarm orders, repair orders
+            CreateMap<TMTN_PushMsgTo, TmtnPushMsgToViewModel>().ReverseMap();
+            CreateMap<TmtnPushMsgToUpdateModel, TMTN_PushMsgTo>();
+            CreateMap<TMTN_PushMsgResult, TmtnPushMsgResultViewModel>().ReverseMap();
+            CreateMap<TMTN_PushMsgResultModel, TmtnPushMsgResultViewModel>();
+            CreateMap<TmtnPushMsgResultUpdateModel, TMTN_PushMsgResult>();
+            CreateMap<TmtnPushMsgResultCreateModel, TMTN_PushMsgResult>();
+            CreateMap<AlarmOrderViewModel, TMTN_AlarmOrder>();
+            CreateMap<AddAlarmOrderViewModel, TMTN_AlarmOrder>();
+            CreateMap<TMTN_AlarmHandleRecordApp, AlarmOrderFile>();
+            CreateMap<AlarmShadowRecordModel, TMTN_AlarmShadowRecord>();
+            CreateMap<TMTN_RepairOrder, TmtnRepairOrderViewModel>().ReverseMap();
+            CreateMap<TMTN_RepairOrderItem, TmtnRepairOrderItemViewModel>().ReverseMap();
+            CreateMap<TmtnRepairOrderItemUpdateModel, TMTN_RepairOrderItem>();
 
 
             // MTN: device operations
