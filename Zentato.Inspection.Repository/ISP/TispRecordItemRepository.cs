@@ -71,8 +71,20 @@ namespace Zentato.Inspection.Repository
         /// </summary>
         Task<IEnumerable<TispRecordItemDetailViewModel>> GetRecordItemByIdAsync(Guid id);
 
+        /// <summary>
+        /// 二维码所在巡检点未处理的警情
+        /// </summary>
+        Task<IEnumerable<TispRecordItemAlarmDetailViewModel>> GetAlarmRecordsByQRCodeAsync(string qRCode, string storeCode);
 
+        /// <summary>
+        /// 二维码所在巡检点最近一次正常记录的检查结果
+        /// </summary>
+        Task<IEnumerable<TispRecordItemAlarmDetailViewModel>> GetNewRecordByQRCodeAsync(string qRCode, string storeCode);
 
+        /// <summary>
+        /// 一个检查项（推送消息用）
+        /// </summary>
+        Task<IEnumerable<TispRecordItemAlarmDetailViewModel>> GetAlarmRecordsByRecordItemIdAsync(Guid recordItemId);
 
         /// <summary>
         /// 巡检点上一项巡检内容未处理的警情数
@@ -164,6 +176,16 @@ namespace Zentato.Inspection.Repository
             }).ToList();
         }
 
+        private static TispRecordItemAlarmDetailViewModel AlarmDetail(TispRecordItemRow x) => new TispRecordItemAlarmDetailViewModel
+        {
+            C_ID = x.Item.C_ID,
+            C_RecordCode = x.Item.C_RecordCode,
+            C_StoreCode = x.Spot.C_StoreCode,
+            C_QRCode = x.Spot.C_QRCode,
+            SecurityStatus = x.Item.C_Status,
+            SpotName = x.Spot.C_Name,
+            SpotNumber = x.Spot.C_Number
+        };
 
         private async Task<List<TispRecordItemRow>> RecordRowsAsync(Guid recordId) =>
             await Rows().Where(x => x.Item.C_RecordCode == recordId).OrderBy(x => x.Item.D_CreateOn).ToListAsync();
@@ -234,8 +256,29 @@ namespace Zentato.Inspection.Repository
         public Task<int> GetAlarmRecoveryRecordsCountAsync(TispRecordAlarmSearchModel searchModel) =>
             AlarmRows(searchModel, x => x.Item.C_Status == "2" || x.Item.C_Status == "4").CountAsync();
 
+        public async Task<IEnumerable<TispRecordItemAlarmDetailViewModel>> GetAlarmRecordsByQRCodeAsync(string qRCode, string storeCode)
+        {
+            var rows = await Rows().Where(OpenAlarm).Where(x => x.Spot.C_QRCode == qRCode && x.Spot.C_StoreCode == storeCode)
+                .OrderByDescending(x => x.Item.D_CreateOn).ToListAsync();
+            return rows.Select(AlarmDetail).ToList();
+        }
 
+        public async Task<IEnumerable<TispRecordItemAlarmDetailViewModel>> GetNewRecordByQRCodeAsync(string qRCode, string storeCode)
+        {
+            var record = await (from r in DbContext.GetDbSet<TISP_Record>().AsNoTracking()
+                                join s in DbContext.GetDbSet<TISP_Spot>() on r.C_SpotCode equals s.C_Code
+                                where s.C_QRCode == qRCode && s.C_StoreCode == storeCode && r.C_Status == "1"
+                                orderby r.D_CreateOn descending
+                                select r.C_ID).FirstOrDefaultAsync();
+            if (record == Guid.Empty) return new List<TispRecordItemAlarmDetailViewModel>();
+            return Latest(await RecordRowsAsync(record)).Select(AlarmDetail).ToList();
+        }
 
+        public async Task<IEnumerable<TispRecordItemAlarmDetailViewModel>> GetAlarmRecordsByRecordItemIdAsync(Guid recordItemId)
+        {
+            var rows = await Rows().Where(x => x.Item.C_ID == recordItemId).ToListAsync();
+            return rows.Select(AlarmDetail).ToList();
+        }
 
         public Task<int> GetContentAlarmCout(Guid contentId, Guid spotCode) =>
             Rows().Where(OpenAlarm).CountAsync(x => x.Item.C_ContentCode == contentId && x.Record.C_SpotCode == spotCode);
