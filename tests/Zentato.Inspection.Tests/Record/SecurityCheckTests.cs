@@ -74,6 +74,13 @@ namespace Zentato.Inspection.Tests.Record
                 .Single(d => d.C_RecordItemCode == items[1]);
             Assert.Equal(("消防栓", "配电房", "A1", "李巡检", "1"), (hydrant.ContentName, hydrant.SpotName, hydrant.SpotNumber, hydrant.InspectionUserName, hydrant.InspectionStatus));
             Assert.Empty(await service.GetSecurityRecordItemsAsync(new TsecRecordItemsSearchModel { C_StoreCode = site.Store, IspUserId = guard.ToString() }));
+
+            await service.CreateOneAsync(new TsecRecordItemViewModel { C_RecordItemCode = items[1], C_SecurityContent = "复查", C_Status = "1" });
+            var again = (await service.GetSecurityRecordItemsAsync(new TsecRecordItemsSearchModel { C_StoreCode = site.Store, IsPagination = false })).Single(d => d.C_SecurityContent == "复查");
+            Assert.Equal(("复查", guard), ((await service.GetByIdAsync(again.C_ID)).C_SecurityContent, again.C_CreateBy));
+            await service.DeleteAsync(again.C_ID);
+            Assert.Null(await service.GetByIdAsync(again.C_ID));
+            Assert.Equal("没有此安检记录项", (await Assert.ThrowsAsync<Exception>(() => service.DeleteAsync(again.C_ID))).Message);
         }
     }
 }
