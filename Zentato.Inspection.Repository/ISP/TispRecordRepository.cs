@@ -272,20 +272,8 @@ namespace Zentato.Inspection.Repository
 
         public async Task<IEnumerable<Records30DaysStatisticsItem>> GetRecords30DaysStatisticsAsync(string storeCode)
         {
-            var start = DateTime.Today.AddDays(-29);
-            var rows = await RecordsSinceAsync(storeCode, start);
-            return Enumerable.Range(0, 30).Select(i => start.AddDays(i)).Select(day =>
-            {
-                var dayRows = rows.Where(r => r.CreateOn.Date == day).ToList();
-                var abnormal = dayRows.Count(r => r.Abnormal);
-                return new Records30DaysStatisticsItem
-                {
-                    SpecificDay = day.ToString("yyyy-MM-dd"),
-                    Normal = dayRows.Count - abnormal,
-                    Abnormal = abnormal,
-                    Total = dayRows.Count
-                };
-            }).ToList();
+            var rows = await RecordsSinceAsync(storeCode, Records30DaysStatisticsItem.FirstDay);
+            return Records30DaysStatisticsItem.ByDay(rows.Select(r => (r.CreateOn, r.Abnormal)));
         }
 
         public async Task<IEnumerable<AlarmRecovery7DaysStatisticsItem>> GetAlarmRecovery7DaysStatisticsAsync(string storeCode)
@@ -327,13 +315,8 @@ namespace Zentato.Inspection.Repository
 
         public async Task<IEnumerable<Record12MonthStatisticsItem>> GetRecord12MonthStatisticsAsync(string storeCode)
         {
-            var first = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-12);
-            var days = await StoreRecords(storeCode).Where(r => r.D_CreateOn >= first).Select(r => r.D_CreateOn).ToListAsync();
-            return Enumerable.Range(0, 13).Select(i => first.AddMonths(i)).Select(month => new Record12MonthStatisticsItem
-            {
-                SpecificMonth = month.ToString("yyyy-MM"),
-                RecordCount = days.Count(d => d.Year == month.Year && d.Month == month.Month)
-            }).ToList();
+            var first = Record12MonthStatisticsItem.FirstMonth;
+            return Record12MonthStatisticsItem.ByMonth(await StoreRecords(storeCode).Where(r => r.D_CreateOn >= first).Select(r => r.D_CreateOn).ToListAsync());
         }
     }
 }

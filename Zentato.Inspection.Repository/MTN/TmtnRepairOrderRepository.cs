@@ -121,32 +121,16 @@ namespace Zentato.Inspection.Repository
 
         public async Task<IEnumerable<Records30DaysStatisticsItem>> GetRecords30DaysStatisticsAsync(string storeCode)
         {
-            var start = DateTime.Today.AddDays(-29);
+            var start = Records30DaysStatisticsItem.FirstDay;
             var rows = await StoreRepairOrders(storeCode).Where(o => o.D_CreateOn >= start)
                 .Select(o => new { o.D_CreateOn, o.C_Status }).ToListAsync();
-            return Enumerable.Range(0, 30).Select(i => start.AddDays(i)).Select(day =>
-            {
-                var dayRows = rows.Where(r => r.D_CreateOn.Date == day).ToList();
-                var abnormal = dayRows.Count(r => r.C_Status == "5");
-                return new Records30DaysStatisticsItem
-                {
-                    SpecificDay = day.ToString("yyyy-MM-dd"),
-                    Normal = dayRows.Count - abnormal,
-                    Abnormal = abnormal,
-                    Total = dayRows.Count
-                };
-            }).ToList();
+            return Records30DaysStatisticsItem.ByDay(rows.Select(r => (r.D_CreateOn, r.C_Status == "5")));
         }
 
         public async Task<IEnumerable<Record12MonthStatisticsItem>> GetRecord12MonthStatisticsAsync(string storeCode)
         {
-            var first = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-12);
-            var days = await StoreRepairOrders(storeCode).Where(o => o.D_CreateOn >= first).Select(o => o.D_CreateOn).ToListAsync();
-            return Enumerable.Range(0, 13).Select(i => first.AddMonths(i)).Select(month => new Record12MonthStatisticsItem
-            {
-                SpecificMonth = month.ToString("yyyy-MM"),
-                RecordCount = days.Count(d => d.Year == month.Year && d.Month == month.Month)
-            }).ToList();
+            var first = Record12MonthStatisticsItem.FirstMonth;
+            return Record12MonthStatisticsItem.ByMonth(await StoreRepairOrders(storeCode).Where(o => o.D_CreateOn >= first).Select(o => o.D_CreateOn).ToListAsync());
         }
 
         public async Task<RepairStatistics> GetRepairStatisticsAsync(string storeCode)
