@@ -98,12 +98,7 @@ namespace Zentato.Inspection.Repository
             IQueryable<T> query = isNoTracking ? Table.AsNoTracking() : Table;
             query = query.Where(predicate);
             var page = new PageData<T> { Totals = await query.CountAsync() };
-            query = OrderBy(query, sort);
-            if (isPagination)
-            {
-                query = query.Skip((Math.Max(pageIndex, 1) - 1) * pageSize).Take(pageSize);
-            }
-            page.Rows = await query.ToListAsync();
+            page.Rows = await OrderBy(query, sort).Page(isPagination, pageIndex, pageSize).ToListAsync();
             return page;
         }
 

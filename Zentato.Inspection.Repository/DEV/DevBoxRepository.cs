@@ -60,8 +60,7 @@ namespace Zentato.Inspection.Repository.DEV.Interface
                 query = query.Where(i => i.C_DevStoreCode == searchModel.C_DevStoreCode);
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderByDescending(i => i.D_CreateOn);
-            if (searchModel.IsPagination)
-                query = query.Skip((searchModel.PageIndex - 1) * searchModel.PageSize).Take(searchModel.PageSize);
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.ToListAsync();
         }
     }

@@ -52,8 +52,7 @@ namespace Zentato.Inspection.Repository.DEV.Interface
             query = query.OrderBy(i => i.C_CmdCode).ThenBy(i => i.I_ExeOrder);
 
             searchModel.TotalCount = await query.CountAsync();
-            if (searchModel.IsPagination)
-                query = query.Skip((searchModel.PageIndex - 1) * searchModel.PageSize).Take(searchModel.PageSize);
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.ToListAsync();
         }
     }

@@ -55,8 +55,7 @@ namespace Zentato.Inspection.Repository.DEV.Interface
                             C_Status = c.C_Status,
                         };
             searchModel.TotalCount = await query.CountAsync();
-            if (searchModel.IsPagination)
-                query = query.Skip((searchModel.PageIndex - 1) * searchModel.PageSize).Take(searchModel.PageSize);
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.ToListAsync();
         }
     }

@@ -60,8 +60,7 @@ namespace Zentato.Inspection.Repository.DEV.Interface
                             C_Status = i.C_Status,
                         };
             searchModel.TotalCount = await query.CountAsync();
-            if (searchModel.IsPagination)
-                query = query.Skip((searchModel.PageIndex - 1) * searchModel.PageSize).Take(searchModel.PageSize);
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.ToListAsync();
         }
 
@@ -85,8 +84,7 @@ namespace Zentato.Inspection.Repository.DEV.Interface
                             C_Remark = i.C_Remark,
                         };
             searchModel.TotalCount = await query.CountAsync();
-            if (searchModel.IsPagination)
-                query = query.Skip((searchModel.PageIndex - 1) * searchModel.PageSize).Take(searchModel.PageSize);
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.ToListAsync();
         }
     }

@@ -63,8 +63,7 @@ namespace Zentato.Inspection.Repository
                             C_Status = b.C_Status,
                         };
             searchModel.TotalCount = await query.CountAsync();
-            if (searchModel.IsPagination)
-                query = query.Skip((searchModel.PageIndex - 1) * searchModel.PageSize).Take(searchModel.PageSize);
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.ToListAsync();
         }
     }

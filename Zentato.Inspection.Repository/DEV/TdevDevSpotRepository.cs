@@ -44,8 +44,7 @@ namespace Zentato.Inspection.Repository
                 query = query.Where(x => x.C_SpotCode == searchModel.C_SpotCode);
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderBy(x => x.D_CreateOn);
-            if (searchModel.IsPagination)
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             var rows = await query.ToListAsync();
 
             var spotIds = rows.Select(x => Guid.TryParse(x.C_SpotCode, out var id) ? id : Guid.Empty).Distinct().ToList();

@@ -37,8 +37,7 @@ namespace Zentato.Inspection.Repository
                 query = query.Where(x => x.C_CurrentStoreCode == searchModel.C_CurrentStoreCode);
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderByDescending(x => x.D_CreateOn);
-            if (searchModel.IsPagination)
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             var rows = await query.ToListAsync();
 
             var devStoreCodes = rows.Select(x => x.C_DevStoreCode).Distinct().ToList();

@@ -71,8 +71,7 @@ namespace Zentato.Inspection.Repository
         {
             var query = Query(searchModel, licenseTypeCode, userId).OrderBy(x => x.I_Sort).ThenByDescending(x => x.D_CreateOn).AsQueryable();
             searchModel.TotalCount = await query.CountAsync();
-            if (searchModel.IsPagination)
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             var rows = await query.ToListAsync();
 
             var devTempCodes = rows.Select(x => x.C_DevTempCode).Distinct().ToList();

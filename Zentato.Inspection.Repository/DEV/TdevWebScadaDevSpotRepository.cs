@@ -38,8 +38,7 @@ namespace Zentato.Inspection.Repository.DEV.Interface
                 query = query.Where(i => i.spot.C_Status == searchModel.C_Status);
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderBy(i => i.spot.I_Sort).ThenBy(i => i.spot.D_CreateOn);
-            if (searchModel.IsPagination)
-                query = query.Skip((searchModel.PageIndex - 1) * searchModel.PageSize).Take(searchModel.PageSize);
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
 
             var rows = from i in query
                        select new TDEV_WebScadaDevSpotEndity

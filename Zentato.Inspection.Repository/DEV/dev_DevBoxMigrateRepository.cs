@@ -30,8 +30,7 @@ namespace Zentato.Inspection.Repository.DEV.Interface
                 query = query.Where(x => x.C_DevBoxCode == searchModel.C_DevBoxCode);
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderByDescending(x => x.D_CreateOn);
-            if (searchModel.IsPagination)
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             var rows = await query.ToListAsync();
 
             var boxCodes = rows.Select(x => x.C_DevBoxCode).Distinct().ToList();

@@ -40,8 +40,7 @@ namespace Zentato.Inspection.Repository.DEV.Interface
                 query = query.Where(x => x.C_Status != "0");
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderBy(x => x.I_Sort).ThenByDescending(x => x.D_CreateOn);
-            if (searchModel.IsPagination)
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
 
             return await query
                 .Select(x => new devHandViewModel

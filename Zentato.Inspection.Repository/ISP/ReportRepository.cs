@@ -48,10 +48,7 @@ namespace Zentato.Inspection.Repository.Interface
             }
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderByDescending(r => r.D_CreateTime);
-            if (searchModel.IsPagination)
-            {
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
-            }
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.Select(r => new ReportViewModel
             {
                 G_ID = r.G_ID,

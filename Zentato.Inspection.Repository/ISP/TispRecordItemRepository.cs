@@ -233,10 +233,7 @@ namespace Zentato.Inspection.Repository
             var query = AlarmRows(searchModel, status);
             var page = new PageData<TispRecordItemDetailViewModel> { Totals = await query.CountAsync() };
             query = query.OrderByDescending(x => x.Item.D_CreateOn);
-            if (searchModel.IsPagination)
-            {
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
-            }
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             page.Rows = await ToDetailsAsync(await query.ToListAsync());
             return page;
         }

@@ -120,10 +120,7 @@ namespace Zentato.Inspection.Repository
             if (searchModel.Abnormal) query = query.Where(x => items.Any(i => i.C_RecordCode == x.r.C_ID && i.C_Status == "0"));
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderByDescending(x => x.r.D_CreateOn);
-            if (searchModel.IsPagination)
-            {
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
-            }
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.Select(x => new TispRecordDetailViewModel
             {
                 C_ID = x.r.C_ID,
@@ -181,10 +178,7 @@ namespace Zentato.Inspection.Repository
             if (!string.IsNullOrEmpty(searchModel.C_DevStoreCode)) query = query.Where(x => x.d.C_ID == searchModel.C_DevStoreCode);
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderBy(x => x.s.C_Number).ThenBy(x => x.s.C_Name);
-            if (searchModel.IsPagination)
-            {
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
-            }
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             var result = await query.Select(x => new AllSpotRecordWithDevViewModel
             {
                 C_Code = x.s.C_Code,

@@ -67,8 +67,7 @@ namespace Zentato.Inspection.Repository
                         join u in DbContext.GetDbSet<TSYS_User>().AsNoTracking() on r.C_CreateBy equals u.C_UserID into users
                         from u in users.DefaultIfEmpty()
                         select new { r, UserName = u.C_Name };
-            if (searchModel.IsPagination)
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             var rows = await query.ToListAsync();
 
             var ids = rows.Select(x => x.r.C_ID).ToList();

@@ -85,8 +85,7 @@ namespace Zentato.Inspection.Repository
 
             var page = new PageData<TispSpotUsersViewModel> { Totals = await spots.CountAsync() };
             var query = spots.OrderBy(s => s.C_Number).ThenBy(s => s.C_Name).ThenBy(s => s.C_Code).AsQueryable();
-            if (searchModel.IsPagination)
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             var rows = await query.ToListAsync();
 
             var ids = rows.Select(s => s.C_Code).ToList();

@@ -15,10 +15,7 @@ namespace Zentato.Inspection.Repository.LGS
         public static async Task<IEnumerable<T>> ToSearchPageAsync<T>(this IQueryable<T> query, BaseSearchModel searchModel)
         {
             searchModel.TotalCount = await query.CountAsync();
-            if (searchModel.IsPagination)
-            {
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
-            }
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.ToListAsync();
         }
     }

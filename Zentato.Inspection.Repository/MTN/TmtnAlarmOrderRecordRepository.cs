@@ -40,10 +40,7 @@ namespace Zentato.Inspection.Repository.MTN.Interface
             if (searchModel.EndTime != null) query = query.Where(x => x.r.D_CreateOn <= searchModel.EndTime);
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderBy(x => x.r.D_CreateOn);
-            if (searchModel.IsPagination)
-            {
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
-            }
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.Select(x => new AlarmOrderRecordViewModel
             {
                 C_ID = x.r.C_ID,

@@ -64,10 +64,7 @@ namespace Zentato.Inspection.Repository.MTN.Interface
             if (searchModel.EndTime != null) query = query.Where(x => x.o.D_CreateOn <= searchModel.EndTime);
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderByDescending(x => x.o.D_CreateOn);
-            if (searchModel.IsPagination)
-            {
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
-            }
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.Select(x => new AlarmOrderViewModel
             {
                 C_ID = x.o.C_ID,

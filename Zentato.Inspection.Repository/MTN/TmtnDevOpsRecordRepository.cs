@@ -39,9 +39,7 @@ namespace Zentato.Inspection.Repository
         }
 
         private static IQueryable<T> Page<T>(IQueryable<T> query, BaseSearchModel searchModel) =>
-            searchModel.IsPagination
-                ? query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize)
-                : query;
+            query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
 
         public async Task<IEnumerable<TmtnDevOpsRecordDetailViewModel>> GetRecordsConditionAsync(TmtnDevOpsRecordDetailSearchModel searchModel)
         {

@@ -126,10 +126,7 @@ namespace Zentato.Inspection.Repository
             if (!string.IsNullOrEmpty(searchModel.C_StoreCode)) query = query.Where(x => x.s.C_StoreCode == searchModel.C_StoreCode);
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderByDescending(x => x.d.D_CreateOn);
-            if (searchModel.IsPagination)
-            {
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
-            }
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.Select(x => new TmtnDevOpsWithImageViewModel
             {
                 C_ID = x.d.C_ID,

@@ -82,10 +82,7 @@ namespace Zentato.Inspection.Repository
             if (searchModel.End != default) query = query.Where(x => x.o.D_CreateOn <= searchModel.End);
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderByDescending(x => x.o.D_CreateOn);
-            if (searchModel.IsPagination)
-            {
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
-            }
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.Select(x => new TmtnRepairOrderRecordDetailViewMode
             {
                 C_ID = x.o.C_ID,

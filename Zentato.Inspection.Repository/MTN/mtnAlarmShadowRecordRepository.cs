@@ -39,10 +39,7 @@ namespace Zentato.Inspection.Repository.MTN.Interface
             if (!string.IsNullOrEmpty(searchModel.C_CameraServiceType)) query = query.Where(x => x.r.C_CameraServiceType == searchModel.C_CameraServiceType);
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderBy(x => x.r.C_ID);
-            if (searchModel.IsPagination)
-            {
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
-            }
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.Select(x => new AlarmShadowRecordModel
             {
                 C_ID = x.r.C_ID,

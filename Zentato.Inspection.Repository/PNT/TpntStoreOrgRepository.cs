@@ -49,10 +49,7 @@ namespace Zentato.Inspection.Repository
                 && s.C_Status == status && (string.IsNullOrEmpty(searchModel.C_Name) || s.C_Name.Contains(searchModel.C_Name))));
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderBy(s => s.I_Sort).ThenBy(s => s.C_Name);
-            if (searchModel.IsPagination)
-            {
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
-            }
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             var stores = await query.ToListAsync();
             var types = await links.ToDictionaryAsync(so => so.C_StoreCode, so => so.C_Type);
             stores.ForEach(s => s.StoreOrgType = types[s.C_Code]);

@@ -73,10 +73,7 @@ namespace Zentato.Inspection.Repository
             if (!string.IsNullOrEmpty(searchModel.C_AreaCode)) query = query.Where(x => x.s.C_AreaCode == searchModel.C_AreaCode);
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderByDescending(x => x.si.D_CreateOn);
-            if (searchModel.IsPagination)
-            {
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
-            }
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.Select(x => new TsecRecordItemDetailViewModel
             {
                 RecordId = x.ri.C_RecordCode,

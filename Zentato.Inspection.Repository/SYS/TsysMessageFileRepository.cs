@@ -38,10 +38,7 @@ namespace Zentato.Inspection.Repository
             if (!string.IsNullOrEmpty(searchModel.C_Status)) query = query.Where(f => f.C_Status == searchModel.C_Status);
             searchModel.TotalCount = await query.CountAsync();
             query = query.OrderBy(f => f.D_CreateOn);
-            if (searchModel.IsPagination)
-            {
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
-            }
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.Select(f => new MessageFileViewModel
             {
                 C_ID = f.C_ID,

@@ -77,10 +77,7 @@ namespace Zentato.Inspection.Repository
                         };
 
             searchModel.TotalCount = await query.CountAsync();
-            if (searchModel.IsPagination)
-            {
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
-            }
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             return await query.ToListAsync();
         }
 

@@ -125,10 +125,7 @@ namespace Zentato.Inspection.Repository
                             C_Type = o.C_Type
                         };
             var page = new PageData<TsysUserDetailWithOrgRoleViewModel> { Totals = await query.CountAsync() };
-            if (searchModel.IsPagination)
-            {
-                query = query.Skip((Math.Max(searchModel.PageIndex, 1) - 1) * searchModel.PageSize).Take(searchModel.PageSize);
-            }
+            query = query.Page(searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
             page.Rows = await query.ToListAsync();
 
             var userIds = page.Rows.Select(u => u.C_UserID).ToList();
