@@ -111,7 +111,7 @@ namespace Zentato.Inspection.Tests.Sys
             Assert.Equal(2, (await hands.GetRoleHandListAsync(role)).Count());
             await hands.CreateAsync(new AddRoleHandModel { C_RoleCode = role, HandList = new() { second } });
             var listed = (await hands.GetRoleHandListAsync(role)).Single();
-            Assert.Equal(("二号机", s.Get<ITsysRoleService>().GetByIdAsync(role).Result.C_Name), (listed.C_HandName, listed.C_RoleName));
+            Assert.Equal(("二号机", (await s.Get<ITsysRoleService>().GetByIdAsync(role)).C_Name), (listed.C_HandName, listed.C_RoleName));
             await hands.CreateOneAsync(new TSYSRoleHandViewModel { C_RoleCode = role, C_HandCode = first });
             Assert.Equal(2, (await hands.GetRoleHandListAsync(role)).Count());
 
