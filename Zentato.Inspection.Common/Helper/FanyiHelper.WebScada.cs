@@ -30,16 +30,16 @@ namespace Zentato.Inspection.Common.Helper
         private static readonly string CalFormulaScript = Path.Combine(AppContext.BaseDirectory, "Helper", "CalFormula.js");
 
         /// <summary>
-        /// 设备各测点的当前值：从网关读取盒子的点位值，按每个测点的公式计算并给出变色、报警灯标记；
+        /// 设备各测点的当前值：从网关读取盒子的点位值（按名称与分组对应），按每个测点自己的公式（calFormulaJson，无公式为 null）计算并给出变色、报警灯标记；
         /// 返回与测点同序的 JSON 数组 [{name, groupName, value, changecolour?, minchangecolour?, alarmlight?}]
         /// </summary>
         public static async Task<string> GetWebScadaDevSpotValue(string devId, string boxNo, string storeCode, List<string> names, List<string> groupNames,
             List<string> calFormulaJson, INodeServices nodeServices, List<List<CalFormula>> calFormulas)
         {
-            var spots = (await GetDevSpotValue(boxNo, names, groupNames))?.ToList() ?? new List<Option>();
-            var values = names.Select(n => spots.FirstOrDefault(s => s.name == n)?.value).ToList();
-            var results = await nodeServices.InvokeAsync<List<JObject>>(CalFormulaScript, values,
-                JsonConvert.SerializeObject(calFormulas ?? new List<List<CalFormula>>()));
+            var spots = (await GetDevSpotValue(boxNo, names, groupNames))?.ToList() ?? new List<DevSpotValue>();
+            var values = names.Select((n, i) => spots.FirstOrDefault(s => s.name == n && (s.group ?? "") == (groupNames[i] ?? ""))?.value).ToList();
+            var formulas = names.Select((n, i) => calFormulaJson?[i] == null ? null : JsonConvert.DeserializeObject<List<CalFormula>>(calFormulaJson[i])).ToList();
+            var results = await nodeServices.InvokeAsync<List<JObject>>(CalFormulaScript, values, JsonConvert.SerializeObject(formulas));
             for (var i = 0; i < results.Count; i++)
             {
                 results[i]["name"] = names[i];

@@ -9,6 +9,14 @@ using Zentato.Inspection.Model;
 namespace Zentato.Inspection.Common.Helper
 {
     /// <summary>
+    /// 网关点位值（group 为点位分组）
+    /// </summary>
+    public class DevSpotValue : Option
+    {
+        public string group { get; set; }
+    }
+
+    /// <summary>
     /// 设备数据网关（Fanyi:BaseAddress）：读取盒子点位的当前值
     /// </summary>
     public static partial class FanyiHelper
@@ -18,9 +26,9 @@ namespace Zentato.Inspection.Common.Helper
         private static Uri GatewayUri(string relative) => new Uri(new Uri(HelperSettings.Get("Fanyi:BaseAddress") ?? "http://localhost:5102/"), relative);
 
         /// <summary>
-        /// 获取盒子的点位当前值（name 为点位名，value 为当前值）；没有盒子号时返回 null
+        /// 获取盒子的点位当前值（name 为点位名，group 为分组，value 为当前值）；没有盒子号时返回 null
         /// </summary>
-        public static async Task<IEnumerable<Option>> GetDevSpotValue(string boxNo, List<string> devSpotNames, List<string> groupNames)
+        public static async Task<IEnumerable<DevSpotValue>> GetDevSpotValue(string boxNo, List<string> devSpotNames, List<string> groupNames)
         {
             if (string.IsNullOrEmpty(boxNo))
                 return null;
@@ -29,7 +37,7 @@ namespace Zentato.Inspection.Common.Helper
             var response = await Client.GetAsync(GatewayUri("boxes/" + Uri.EscapeDataString(boxNo) + "/points?" + string.Join("&", query)));
             if (!response.IsSuccessStatusCode)
                 return null;
-            return JsonConvert.DeserializeObject<List<Option>>(await response.Content.ReadAsStringAsync());
+            return JsonConvert.DeserializeObject<List<DevSpotValue>>(await response.Content.ReadAsStringAsync());
         }
     }
 }

@@ -98,7 +98,7 @@ namespace Zentato.Inspection.Tests.DevStore
                 await service.DevOperateByQRCodeAsync(new DevOperateCreateModel { C_DevStoreCode = quit.C_ID, C_Type = ((int)DevStoreStatusType.Quit).ToString() });
 
                 var search = new TdevDevStoreSearchModel { C_Name = name, PageSize = 2 };
-                Assert.Equal(2, (await service.GetConditionAsync(search)).Count());
+                Assert.Equal((2, 3), ((await service.GetConditionAsync(search)).Count(), search.TotalCount));
                 Assert.Equal(3, (await service.GetConditionAsync(new TdevDevStoreSearchModel { C_Name = name, IsPagination = false })).Count());
                 Assert.Equal(2, (await service.GetConditionAsync(new TdevDevStoreSearchModel { C_Name = name, C_OrgCode = org.ToString() })).Count());
                 var counts = (await service.GetDevStoreStatusCount(new TdevDevStoreSearchModel { C_Name = name })).ToDictionary(g => g.status, g => g.cut);

@@ -61,7 +61,9 @@ namespace Zentato.Inspection.Tests.Maintenance
             temperature.C_CalFormula = "[{'Name':'scale','Value':['x/10']}]";
             (temperature.MinValue, temperature.MaxValue, temperature.AlarmValue, temperature.boxCodeList) = ("0", "80", "90", new List<string> { box1 });
             await service.CreateAsync(temperature);
-            await service.CreateAsync(Point(dev, boxNo, "压力", 1));
+            var unset = Point(dev, boxNo, "压力", 1);
+            unset.C_Public = null;
+            await service.CreateAsync(unset);
 
             var search = new TdevWebScadaDevSpotSearchModel { C_DevCode = dev };
             var points = (await service.GetConditionAsync(search)).ToList();
@@ -70,7 +72,7 @@ namespace Zentato.Inspection.Tests.Maintenance
             var (pressure, temp) = (points[0], points[1]);
             Assert.Equal(("ControlID" + temp.C_ID, temp.C_ID, box1, "箱" + boxNo), (temp.C_ControlID, temp.C_DevSpotCode, temp.C_BoxID, temp.C_BoxName));
             Assert.Equal("[{\"Name\":\"scale\",\"Value\":[\"x/10\"]},{\"Name\":\"changecolour\",\"Value\":[\"0\",\"80\"]},{\"Name\":\"alarmlight\",\"Value\":[\"90\"]}]", temp.C_CalFormula);
-            Assert.Equal("[{'Name':'noformula','Value':['']}]", pressure.C_CalFormula);
+            Assert.Equal(("[{'Name':'noformula','Value':['']}]", "1"), (pressure.C_CalFormula, pressure.C_Public));
             var binding = (await service.GetdevDevBoxConditionAsync(new DevBoxSearchModel { C_DevStoreCode = dev })).Single();
             Assert.Equal((box1, "箱" + boxNo, "张工"), (binding.C_BoxCode, binding.C_BoxName, binding.C_Creator));
 
@@ -119,6 +121,14 @@ namespace Zentato.Inspection.Tests.Maintenance
                 trend.C_IsHisTrend = "1";
                 repository.Update(trend);
             }
+            var second = Point(dev, boxNo, "温度", 4);
+            (second.C_GroupName, second.IsCalFormula, second.C_CalFormula) = ("二级", true, "[{'Name':'scale','Value':['x/10']}]");
+            await service.CreateAsync(second);
+            repository.Create(new TDEV_WebScadaDevSpot // no formula, first of the device's points by key
+            {
+                C_ID = "00000000-" + Guid.NewGuid().ToString("N"), C_Name = "转速", C_DevCode = dev, C_ControlID = "c", C_DevSpotCode = "d", C_GroupName = "g",
+                C_BoxNo = boxNo, C_StoreCode = "s", C_CreateBy = Guid.NewGuid(), D_CreateOn = DateTime.Now,
+            });
             await repository.SaveAsync();
             var html = await service.GetWebScadaByAsync(dev);
             Assert.Contains("id='RichTextBox1'", html);
@@ -126,17 +136,18 @@ namespace Zentato.Inspection.Tests.Maintenance
 
             var gateway = new Uri(_host.Services.GetRequiredService<IConfiguration>()["Fanyi:BaseAddress"]);
             using var http = new HttpClient();
-            var body = JsonConvert.SerializeObject(new[] { new { name = "温度", group = "g", value = 950, device = dev }, new { name = "压力", group = "g", value = 35, device = dev } });
+            var body = JsonConvert.SerializeObject(new[] { new { name = "温度", group = "g", value = 950, device = dev }, new { name = "压力", group = "g", value = 35, device = dev },
+                new { name = "温度", group = "二级", value = 1820, device = dev }, new { name = "转速", group = "g", value = 1234, device = dev } });
             (await http.PostAsync(new Uri(gateway, "boxes/" + boxNo + "/points"), new StringContent(body, Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
 
-            var values = JArray.Parse(await service.GetWebScadaDevSpotValue(dev)).ToDictionary(v => (string)v["name"]);
-            Assert.Equal((95d, true, true), ((double)values["温度"]["value"], (bool)values["温度"]["changecolour"], (bool)values["温度"]["alarmlight"]));
-            Assert.Equal((35d, "g"), ((double)values["压力"]["value"], (string)values["压力"]["groupName"]));
-            Assert.Equal(JTokenType.Null, values["流量"]["value"].Type);
+            var values = JArray.Parse(await service.GetWebScadaDevSpotValue(dev)).ToDictionary(v => (string)v["groupName"] + (string)v["name"]);
+            Assert.Equal((95d, true, true), ((double)values["g温度"]["value"], (bool)values["g温度"]["changecolour"], (bool)values["g温度"]["alarmlight"]));
+            Assert.Equal((182d, 35d, 1234d), ((double)values["二级温度"]["value"], (double)values["g压力"]["value"], (double)values["g转速"]["value"]));
+            Assert.Equal(JTokenType.Null, values["g流量"]["value"].Type);
             Assert.Equal(string.Empty, await service.GetWebScadaDevSpotValue(Guid.NewGuid().ToString()));
 
             var history = JArray.Parse(await service.GetWebScadaDevSpotHisData(dev));
-            Assert.Equal(new[] { "温度", "压力" }, history.Select(h => (string)h["name"]).OrderByDescending(n => n == "温度"));
+            Assert.Equal(new[] { "压力", "温度", "温度", "转速" }, history.Select(h => (string)h["name"]).OrderBy(n => n, StringComparer.Ordinal));
         }
     }
 }

@@ -63,6 +63,9 @@ namespace Zentato.Inspection.Tests.Push
             var record = (await service.GetAlarmOrderRecordList(new AlarmOrderSearchModel { C_ID = order.C_ID })).Single();
             Assert.Equal(("上报处理报警", "温度报警", "李工"), (record.C_Record, record.C_AlarmOrderName, record.C_CreateName));
             Assert.Equal("a.jpg", record.fileList.Single().C_Url);
+            var byDevice = new AlarmOrderSearchModel { C_DevCode = site.Device, C_StoreCode = site.Store.ToString(), C_StoreName = site.License };
+            Assert.Equal(record.C_ID, (await service.GetAlarmOrderRecordList(byDevice)).Single().C_ID);
+            Assert.Empty(await service.GetAlarmOrderRecordList(new AlarmOrderSearchModel { C_DevCode = Guid.NewGuid().ToString() }));
             await PushSite.Fails("报警记录已存在", () => service.CreateOrderAsync(Report(message)));
 
             // an attachment that can't be stored undoes the order and its record

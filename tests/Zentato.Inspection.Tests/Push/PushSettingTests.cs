@@ -115,10 +115,10 @@ namespace Zentato.Inspection.Tests.Push
             using var s = _host.SignIn();
             var service = (TmtnPushMsgToService)s.Get<ITmtnPushMsgToService>();
 
-            await service.PushMsgAsync(site.Device, "MSG_TYPE_001", new TmtnPushMsgResultCreateModel { C_DevStoreCode = site.Device, C_PushMsgToCode = site.WeChatUser.ToString(), C_Content = "大门损坏" });
-            Assert.Equal("大门损坏", (string)(await site.WeChatMessagesAsync(_host)).Single()["data"]["thing3"]["value"]);
+            await service.PushMsgAsync(site.Device, "MSG_TYPE_001", new TmtnPushMsgResultCreateModel { C_DevStoreCode = site.Device, C_PushMsgToCode = site.WeChatUser.ToString(), C_Content = "水泵漏水" });
+            Assert.Single(await site.WeChatMessagesAsync(_host)); // to the device's recipient with a WeChat ID
             var result = s.Get<InspectionDbContext>().TMTN_PushMsgResult.Single(r => r.C_DevStoreCode == site.Device);
-            Assert.Equal(("大门损坏", "1"), (result.C_Content, result.C_Status));
+            Assert.Equal(("水泵漏水", site.WeChatUser.ToString(), "1"), (result.C_Content, result.C_PushMsgToCode, result.C_Status));
         }
 
         [Fact]

@@ -44,8 +44,8 @@ namespace Zentato.Inspection.Tests.Store
             Assert.Equal((2, "改"), ((await service.GetByIdAsync(created.C_Code)).I_Status, (await service.GetByIdAsync(created.C_Code)).C_Remark));
             Assert.Contains(await service.GetAllAsync(), p => p.C_Code == created.C_Code);
 
-            await service.DeleteAsync(created.C_Code); // only stamps the updater, as written
-            Assert.Equal(user, (await service.GetByIdAsync(created.C_Code)).C_LastUpdatedBy);
+            await service.DeleteAsync(created.C_Code);
+            Assert.Null(await service.GetByIdAsync(created.C_Code));
         }
 
         [Fact]

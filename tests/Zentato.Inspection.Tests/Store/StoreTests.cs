@@ -120,16 +120,20 @@ namespace Zentato.Inspection.Tests.Store
         {
             var org = new TSYS_Org { C_Code = Guid.NewGuid(), C_Name = "机构" + Guid.NewGuid().ToString("N"), C_Status = "1" };
             TpntStoreViewModel mine, foreign;
+            string[] codes;
             using (var s = _host.SignIn())
             {
                 await Seed(s, org);
                 (mine, foreign) = (await NewStore(s), await NewStore(s));
-                await s.Get<ITpntStoreOrgService>().CreateOrgStoresAsync(org.C_Code, new[] { mine.C_Code });
+                codes = new[] { mine.C_Code };
+                for (var i = 0; i < 11; i++)
+                    codes = codes.Append((await NewStore(s)).C_Code).ToArray();
+                await s.Get<ITpntStoreOrgService>().CreateOrgStoresAsync(org.C_Code, codes);
                 Assert.Equal(org.C_Name, (await s.Get<ITpntStoreOrgService>().GetOrgsByStoreCodeAsync(mine.C_Code)).Single().C_Name);
             }
             using (var s = _host.SignIn(licence: "L1", licenseType: "TENANT"))
             {
-                Assert.Equal(mine.C_Code, (await s.Get<ITpntStoreOrgService>().GetStoresOnlyByOrgCodeAsync(org.C_Code)).Single().C_Code);
+                Assert.Equal(codes.OrderBy(x => x), (await s.Get<ITpntStoreOrgService>().GetStoresOnlyByOrgCodeAsync(org.C_Code)).Select(x => x.C_Code).OrderBy(x => x));
             }
             using (var s = _host.SignIn(licenseType: "SYSTEM"))
             {

@@ -357,7 +357,6 @@ namespace Zentato.Inspection.Service
         public async Task<IEnumerable<TdevDevStoreViewModel>> GetConditionAsync(TdevDevStoreSearchModel searchModel)
         {
             var list = await _repository.GetConditionAsync(searchModel, _claims?.LicenseTypeCode, _claims?.ApiUserId.ToString());
-            searchModel.TotalCount = list.ToList().Count;
             return list;
         }
         public async Task<IEnumerable<DevStoreStatusGroup>> GetDevStoreStatusCount(TdevDevStoreSearchModel searchModel)

@@ -78,6 +78,7 @@ namespace Zentato.Inspection.Service
 
             var searchModel = new TpntStoreSearchModel();
             searchModel.orgCode = orgCode;
+            searchModel.IsPagination = false;
             return await _repository.GetStoresByOrgCodeAsync(searchModel);
         }
         public async Task<IEnumerable<TsysOrganizeViewModel>> GetOrgsByStoreCodeAsync(string storeCode)

@@ -213,7 +213,8 @@ namespace Zentato.Inspection.Service
             CreateMap<TdevMaintenanceKnowledgeUpdateModel, TDEV_MaintenanceKnowledge>();
             CreateMap<TDEV_WebScada, TdevWebScadaViewModel>().ReverseMap();
             CreateMap<TdevWebScadaUpdateModel, TDEV_WebScada>();
-            CreateMap<TdevWebScadaDevSpotCreateModel, TDEV_WebScadaDevSpot>();
+            CreateMap<TdevWebScadaDevSpotCreateModel, TDEV_WebScadaDevSpot>()
+                .ForMember(d => d.C_Public, o => o.Condition(s => !string.IsNullOrEmpty(s.C_Public)));
             CreateMap<TdevWebScadaDevSpotUpdateModel, TDEV_WebScadaDevSpot>();
             CreateMap<TDEV_WebScadaDevSpot, TdevWebScadaDevSpotViewModel>();
             CreateMap<TDEV_WebScadaDevSpotEndity, TdevWebScadaDevSpotViewModel>();

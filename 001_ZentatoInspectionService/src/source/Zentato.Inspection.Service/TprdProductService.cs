@@ -112,7 +112,7 @@ namespace Zentato.Inspection.Service
 
             content.C_LastUpdatedBy = _claims.ApiUserId;
             content.D_LastUpdatedOn = DateTime.Now;
-            _repository.Update(content);
+            _repository.Delete(content);
 
             bool result = await _repository.SaveAsync();
 
