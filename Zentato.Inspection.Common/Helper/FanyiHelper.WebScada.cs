@@ -38,7 +38,7 @@ namespace Zentato.Inspection.Common.Helper
         {
             var spots = (await GetDevSpotValue(boxNo, names, groupNames))?.ToList() ?? new List<DevSpotValue>();
             var values = names.Select((n, i) => spots.FirstOrDefault(s => s.name == n && (s.group ?? "") == (groupNames[i] ?? ""))?.value).ToList();
-            var formulas = names.Select((n, i) => calFormulaJson?[i] == null ? null : JsonConvert.DeserializeObject<List<CalFormula>>(calFormulaJson[i])).ToList();
+            var formulas = calFormulaJson?.Select(f => f == null ? null : JsonConvert.DeserializeObject<List<CalFormula>>(f)).ToList();
             var results = await nodeServices.InvokeAsync<List<JObject>>(CalFormulaScript, values, JsonConvert.SerializeObject(formulas));
             for (var i = 0; i < results.Count; i++)
             {
