@@ -379,18 +379,18 @@ namespace Zentato.Inspection.Service
                                 Console.WriteLine(ex.Message);
                             }
                         }
+                    }
 
 
 
-                        //MSG_TYPE_012, 检验类报告，存储到消息表后 需要发送RabbitMQ消息给接受结果内网服务
-                        if (pushModel.C_MsgTypeCode == "MSG_TYPE_012" && rabbitMQModel != null)
+                    //MSG_TYPE_012, 检验类报告，存储到消息表后 需要发送RabbitMQ消息给接受结果内网服务
+                    if (pushModel.C_MsgTypeCode == "MSG_TYPE_012" && rabbitMQModel != null)
+                    {
+                        rabbitMQModel.msgStr = JsonConvert.SerializeObject(message);
+                        var bol = await RabbitMQHelper.SnedRabbitMQ_ExchangeDirect(rabbitMQModel);
+                        if (!bol)
                         {
-                            rabbitMQModel.msgStr = JsonConvert.SerializeObject(message);
-                            var bol = await RabbitMQHelper.SnedRabbitMQ_ExchangeDirect(rabbitMQModel);
-                            if (!bol)
-                            {
-                                log.Info($" 发送消息-[MSG_TYPE_012]发送RabbitMQ消息失败【TMTN_PushMsgResult：{rabbitMQModel.msgStr}】");
-                            }
+                            log.Info($" 发送消息-[MSG_TYPE_012]发送RabbitMQ消息失败【TMTN_PushMsgResult：{rabbitMQModel.msgStr}】");
                         }
                     }
                 }
@@ -490,11 +490,12 @@ namespace Zentato.Inspection.Service
 
                     if (DevSpotList != null && DevSpotList.Count > 0)
                     {
-
+                        var recordFileList = pushModel.FileList;
                         foreach (var item in DevSpotList)
                         {
                             if (item != null)
                             {
+                                pushModel.FileList = recordFileList;
                                 // 获取设备编号，名称
                                 var devStore = await _tdevDevStoreRepository.GetByIdAsync(item);
                                 pushModel.C_DevStoreCode = item;
