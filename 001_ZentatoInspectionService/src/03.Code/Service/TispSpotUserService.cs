@@ -123,7 +123,7 @@ namespace Zentato.Inspection.Service
         {
             PageData<TispSpotUsersViewModel> pageData = await _repository.GetGroupBySpotAsyncByPage(searchViewModel);
             searchViewModel.TotalCount = pageData == null ?  0 : pageData.Totals;
-            return pageData.Rows;
+            return pageData == null ? Enumerable.Empty<TispSpotUsersViewModel>() : pageData.Rows;
         }
         /// <summary>
         /// 删除
