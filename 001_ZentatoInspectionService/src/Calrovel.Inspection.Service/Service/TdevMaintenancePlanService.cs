@@ -109,6 +109,7 @@ namespace Zentato.Inspection.Service
         public async Task<IEnumerable<TdevMaintenancePlanViewModel>> GetConditionAsync(TdevMaintenancePlanSearchModel searchModel)
         {
             ExpressionStarter<TDEV_MaintenancePlan> predicate = PredicateBuilder.New<TDEV_MaintenancePlan>(true);
+            predicate = predicate.And(i => i.C_Status == "1");
             if (!string.IsNullOrEmpty(searchModel.C_DevTempCode))
                 predicate = predicate.And(i => i.C_DevTempCode.Equals(searchModel.C_DevTempCode));
             if (!string.IsNullOrEmpty(searchModel.C_StoreCode))
