@@ -86,10 +86,11 @@ namespace Zentato.Inspection.Service
                     #region 运行日志
                     //获取运行点位配置
                     var runSpotConfigText = await GetConditionAsync(new TdevDevStoreSearchModel { C_ID = mode.C_DevStoreCode });
-                    var runSpotConfig = JsonConvert.DeserializeObject<TdevDevStoreRunSpotConfigViewModel>(runSpotConfigText.FirstOrDefault().C_RunSpotConfig);
-                    List<string> monitorSpots = runSpotConfig?.RunSpotConfigList?.Where(x => x.BReadDevSpot).Select(y => y.DevSpotGroupName).ToList();
-                    List<string> devSpotNames = runSpotConfig?.RunSpotConfigList?.Where(x => x.BReadDevSpot).Select(y => y.DevSpotName).ToList();
-                    List<string> devSpotBoxNo = runSpotConfig?.RunSpotConfigList?.Where(x => x.BReadDevSpot).Select(y => y.DevSpotBoxNo).ToList();
+                    var runSpotConfigJson = runSpotConfigText?.FirstOrDefault()?.C_RunSpotConfig;
+                    var runSpotConfig = string.IsNullOrEmpty(runSpotConfigJson) ? null : JsonConvert.DeserializeObject<TdevDevStoreRunSpotConfigViewModel>(runSpotConfigJson);
+                    List<string> monitorSpots = runSpotConfig?.RunSpotConfigList?.Where(x => x.BReadDevSpot).Select(y => y.DevSpotGroupName).ToList() ?? new List<string>();
+                    List<string> devSpotNames = runSpotConfig?.RunSpotConfigList?.Where(x => x.BReadDevSpot).Select(y => y.DevSpotName).ToList() ?? new List<string>();
+                    List<string> devSpotBoxNo = runSpotConfig?.RunSpotConfigList?.Where(x => x.BReadDevSpot).Select(y => y.DevSpotBoxNo).ToList() ?? new List<string>();
                     //获取设备点位值
                     var lstDeviceVlue = await FanyiHelper.GetDevSpotValue(devSpotBoxNo.FirstOrDefault(), devSpotNames, monitorSpots);
 
@@ -112,24 +113,24 @@ namespace Zentato.Inspection.Service
                     var content = new TdevDevOpeContentViewModel()
                     {
                         Date = DateTime.Now,
-                        DrainOutletNumber = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "DrainOutletNumber").FirstOrDefault().Value,
-                        DevStoreName = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "DevStoreName").FirstOrDefault().Value,
-                        DevStoreType = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "DevStoreType").FirstOrDefault().Value,
-                        SpecificationsParameterName = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "SpecificationsParameterName").FirstOrDefault().Value,
-                        SpecificationsDesignValue = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "SpecificationsDesignValue").FirstOrDefault().Value,
-                        SpecificationsUnit = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "SpecificationsUnit").FirstOrDefault().Value,
+                        DrainOutletNumber = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "DrainOutletNumber").FirstOrDefault()?.Value,
+                        DevStoreName = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "DevStoreName").FirstOrDefault()?.Value,
+                        DevStoreType = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "DevStoreType").FirstOrDefault()?.Value,
+                        SpecificationsParameterName = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "SpecificationsParameterName").FirstOrDefault()?.Value,
+                        SpecificationsDesignValue = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "SpecificationsDesignValue").FirstOrDefault()?.Value,
+                        SpecificationsUnit = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "SpecificationsUnit").FirstOrDefault()?.Value,
                         RunStartTime = Convert.ToDateTime(devStoreStartLog.D_CreateOn),
                         RunEndTime = DateTime.Now,
                         RunWhetherNormal = isNoStart,
                         FlueGasVolume = lstDeviceVlue?.Where(x => x.name == devSpotNames.FirstOrDefault()).FirstOrDefault()?.value.ToString(),
-                        PollutionFactor = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "PollutionFactor").FirstOrDefault().Value,
+                        PollutionFactor = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "PollutionFactor").FirstOrDefault()?.Value,
                         GovernanceEfficiency = lstDeviceVlue?.Where(x => x.name == devSpotNames.ElementAtOrDefault(1)).FirstOrDefault()?.value.ToString(),
-                        DataSources = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "DataSources").FirstOrDefault().Value,
-                        HeightOfFlue = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "HeightOfFlue").FirstOrDefault().Value,
-                        DischargeTemperature = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "DischargeTemperature").FirstOrDefault().Value,
-                        Pressure = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "Pressure").FirstOrDefault().Value,
+                        DataSources = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "DataSources").FirstOrDefault()?.Value,
+                        HeightOfFlue = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "HeightOfFlue").FirstOrDefault()?.Value,
+                        DischargeTemperature = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "DischargeTemperature").FirstOrDefault()?.Value,
+                        Pressure = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "Pressure").FirstOrDefault()?.Value,
                         DischargeTime = (DateTime.Now - Convert.ToDateTime(devStoreStartLog.D_CreateOn)).TotalHours.ToString("F2"),
-                        ConsumablePowerConsumption = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "ConsumablePowerConsumption").FirstOrDefault().Value,
+                        ConsumablePowerConsumption = runSpotConfig?.RunSpotConfigList?.Where(x => x.Name == "ConsumablePowerConsumption").FirstOrDefault()?.Value,
                         ConsumableName = soledWastes.Any() ? String.Join(",", soledWastes.Select(x => x.NameSpecification).ToList().ToArray()) : "/",
                         ConsumableReplacementQuantity = soledWastes.Any() ? String.Join(",", soledWastes.Select(x => x.SpecificationNumber).ToList().ToArray()) : "/",
                         WasteName = soledWastes.Any() ? String.Join(",", soledWastes.Select(x => x.SolidWasteUnit).ToList().ToArray()) : "/",
@@ -436,7 +437,7 @@ namespace Zentato.Inspection.Service
             }
             catch
             {
-                _unitOfWork.Rollback();
+                result = false;
                 throw;
             }
             finally
