@@ -156,7 +156,7 @@ namespace Zentato.Inspection.Service
 
         public async Task<IEnumerable<TmtnDevOperateRecordViewModel>> GetConditionAsync(TmtnDevOperateRecordSearchModel searchModel)
         {
-            ExpressionStarter<TMTN_DevOperateRecord> predicate = PredicateBuilder.New<TMTN_DevOperateRecord>(true);
+            ExpressionStarter<TMTN_DevOperateRecord> predicate = PredicateBuilder.New<TMTN_DevOperateRecord>(i => i.C_Status == "1");
 
             if (!string.IsNullOrEmpty(searchModel.C_SpotCode))
             {
