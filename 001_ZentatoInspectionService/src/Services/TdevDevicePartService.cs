@@ -92,7 +92,7 @@ namespace Zentato.Inspection.Service
 
         public async Task<IEnumerable<TdevDevicePartViewModel>> GetConditionAsync(TdevDevicePartSearchModel searchModel)
         {
-            ExpressionStarter<TDEV_DevicePart> predicate = PredicateBuilder.New<TDEV_DevicePart>(true);
+            ExpressionStarter<TDEV_DevicePart> predicate = PredicateBuilder.New<TDEV_DevicePart>(i => i.C_Status == "1");
             if (!string.IsNullOrEmpty(searchModel.C_DevTempCode)) predicate = predicate.And(i => i.C_DevTempCode.Equals(searchModel.C_DevTempCode));
             if (!string.IsNullOrEmpty(searchModel.C_ID)) predicate = predicate.And(i => i.C_ID.Equals(searchModel.C_ID));
             if (!string.IsNullOrEmpty(searchModel.C_Name)) predicate = predicate.And(i => i.C_Name.Contains(searchModel.C_Name));
