@@ -93,6 +93,7 @@ namespace Zentato.Inspection.Service
         public async Task<IEnumerable<TdevDeviceTempArchivesViewModel>> GetConditionAsync(TdevDeviceTempArchivesSearchModel searchModel)
         {
             ExpressionStarter<TDEV_DeviceTempArchives> predicate = PredicateBuilder.New<TDEV_DeviceTempArchives>(true);
+            predicate = predicate.And(i => i.C_Status == "1");
             if (!string.IsNullOrEmpty(searchModel.C_ID)) predicate = predicate.And(i => i.C_ID.Equals(searchModel.C_ID));
             if (!string.IsNullOrEmpty(searchModel.C_Name)) predicate = predicate.And(i => i.C_Name.Contains(searchModel.C_Name));
             if (!string.IsNullOrEmpty(searchModel.C_DevTempCode)) predicate = predicate.And(i => i.C_DevTempCode.Equals(searchModel.C_DevTempCode));
