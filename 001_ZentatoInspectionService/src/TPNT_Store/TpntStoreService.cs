@@ -86,11 +86,11 @@ namespace Zentato.Inspection.Service
                     C_CreateBy = _claims.ApiUserId,//创建人id
                     D_CreateOn = DateTime.Now,//创建时间
                 };
-                bResult = await _unitOfWork.RegisterNew<TPNT_StoreOrg>(storeOrg);
+                bResult = bResult && await _unitOfWork.RegisterNew<TPNT_StoreOrg>(storeOrg);
             }
             catch
             {
-                _unitOfWork.Rollback();//失败回滚
+                bResult = false;//失败时由finally回滚
                 throw;
             }
             finally
