@@ -145,7 +145,7 @@ namespace Zentato.Inspection.Service
                     var itemDetail = itemDetails.FirstOrDefault();
                     if (itemDetail == null)
                     {
-                        break;
+                        continue;
                     }
                     await _pushMsgService.PushRecordMsgAsync("MSG_TYPE_003", itemDetail, null, record.C_SpotCode.ToString(), item.C_ID.ToString(), "0", null);
                 }
