@@ -188,13 +188,14 @@ namespace Zentato.Inspection.Service
                     {
                         if (string.IsNullOrWhiteSpace(imgPath))
                         {
+                            i++;
                             continue;
                         }
                         await _tmtnDevOpsRecordImageRepository.CreateOneAsync(new TMTN_DevOpsRecordApp()
                         {
                             C_ID = System.Guid.NewGuid().ToString(),
                             C_DevOpsContentCode = record.C_ID,
-                            C_Name = item?.FileNames?.ElementAt(i),
+                            C_Name = item?.FileNames?.ElementAtOrDefault(i),
                             C_Url = imgPath,
                             C_Type = "1",
                             C_Remark = "",
