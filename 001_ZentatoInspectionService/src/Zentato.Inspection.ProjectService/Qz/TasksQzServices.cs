@@ -78,6 +78,7 @@ namespace Zentato.Inspection.Service
             {
                 throw new Exception("没有此任务");
             }
+            _mapper.Map(updateModel, content);
             _repository.Update(content);
             var result = await _repository.SaveAsync();
 

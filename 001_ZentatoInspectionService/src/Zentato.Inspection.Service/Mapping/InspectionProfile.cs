@@ -230,6 +230,12 @@ namespace Zentato.Inspection.Service
             CreateMap<TaicAiboxTemplate, TaicTemplateModel>().ReverseMap();
             CreateMap<TaicAibox, AiBoxModel>().ReverseMap();
             CreateMap<AddAIBoxMigrateModel, TaicAiboxMigrate>();
+
+
+            // scheduled tasks: an update copies all but the key, the creation stamps and the delete flag
+            CreateMap<TasksQz, TasksQz>()
+                .ForMember(d => d.Id, o => o.Ignore()).ForMember(d => d.CreateBy, o => o.Ignore()).ForMember(d => d.CreateTime, o => o.Ignore())
+                .ForMember(d => d.IsDeleted, o => o.Ignore()).ForMember(d => d.Triggers, o => o.Ignore()).ForMember(d => d.TaskInfoDtos, o => o.Ignore());
         }
     }
 }
