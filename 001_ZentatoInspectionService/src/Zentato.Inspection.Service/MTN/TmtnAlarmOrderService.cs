@@ -147,18 +147,22 @@ namespace Zentato.Inspection.Service.MTN
                     if (fileList.Count > 0)
                     {
                         result = await _unitOfWork.RegisterRangeNew<TMTN_AlarmHandleRecordApp>(fileList);
+                        if (!result)
+                        {
+                            throw new System.Exception("创建失败");
+                        }
                     }
                 }
             }
 			catch
 			{
+				result = false;
 				_unitOfWork.Rollback();
 				throw;
 			}
 			finally
 			{
 				if (result) await _unitOfWork.CommitAsync();
-				else _unitOfWork.Rollback();
 			}
             return content;
         }
@@ -269,18 +273,22 @@ namespace Zentato.Inspection.Service.MTN
                     if (fileList.Count > 0)
                     {
                         result = await _unitOfWork.RegisterRangeNew<TMTN_AlarmHandleRecordApp>(fileList);
+                        if (!result)
+                        {
+                            throw new System.Exception("创建失败");
+                        }
                     }
                 }
             }
 			catch
 			{
+				result = false;
 				_unitOfWork.Rollback();
 				throw;
 			}
 			finally
 			{
 				if (result) await _unitOfWork.CommitAsync();
-				else _unitOfWork.Rollback();
 			}
         }
         #endregion
