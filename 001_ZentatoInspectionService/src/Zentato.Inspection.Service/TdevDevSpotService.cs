@@ -96,7 +96,7 @@ namespace Zentato.Inspection.Service
             }
             catch (Exception)
             {
-                _unitOfWork.Rollback();
+                result = false;
                 throw;
             }
             finally
