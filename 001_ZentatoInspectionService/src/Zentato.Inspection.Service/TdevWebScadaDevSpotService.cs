@@ -205,7 +205,7 @@ namespace Zentato.Inspection.Service
            
             string textBox2 = "<input name='RichTextBox" + suffix + "' type='text' id='RichTextBox" + suffix  + "' v-model='device.value" + suffix 
                 + "' style='width:160px;height: 80px;z-index:129;position:absolute;top: " + height + "px;left:761px;font-size:32px; ' /><span id='Lable" + suffix 
-                + "' style='width:700px;height: 63px;z-index:126;position:absolute;top: " + suffix + 10 
+                + "' style='width:700px;height: 63px;z-index:126;position:absolute;top: " + (height + 10) 
                 + "px;left:0px;font-size:32px;'>{{device.name" + suffix + "}}</span>";
             return textBox2;
         }
