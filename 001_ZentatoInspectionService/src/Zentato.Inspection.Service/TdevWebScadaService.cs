@@ -59,6 +59,7 @@ namespace Zentato.Inspection.Service
         public async Task<IEnumerable<TdevWebScadaViewModel>> GetConditionAsync(TdevWebScadaSearchModel searchModel)
         {
             var predicate = PredicateBuilder.New<TDEV_WebScada>(true);
+            predicate = predicate.And(i => i.C_Status == "1");
             if (!string.IsNullOrEmpty(searchModel.C_DevCode))
                 predicate = predicate.And(i => i.C_DevCode.Equals(searchModel.C_DevCode));
             if (!string.IsNullOrEmpty(searchModel.C_ID))
