@@ -73,6 +73,7 @@ namespace Zentato.Inspection.Service
         {
             var predicate = PredicateBuilder.New<TISP_Route>(true);
             predicate = predicate.And(i => (i.C_StoreCode.Equals(searchModel.C_StoreCode)));
+            predicate = predicate.And(i => i.C_Status == '1');
             if(!string.IsNullOrEmpty(searchModel.C_Name)) predicate = predicate.And(i => (i.C_Name.Contains(searchModel.C_Name)));
 
             PageData<TISP_Route> list = await _repository.GetPageAsync(predicate, "C_Name,-D_CreateOn",searchModel.IsPagination, searchModel.PageIndex, searchModel.PageSize);
