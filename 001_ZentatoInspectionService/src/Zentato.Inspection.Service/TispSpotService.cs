@@ -507,7 +507,7 @@ namespace Zentato.Inspection.Service
             {
 
             }
-            else
+            else if (!String.IsNullOrEmpty(updateModel.C_QRCode))
             {
                 var spotTwo = await GetSpotsConditionAsync(new Model.SearchModel.TispSpotSearchModel()
                 {
