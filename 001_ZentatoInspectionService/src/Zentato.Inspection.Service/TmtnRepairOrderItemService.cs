@@ -224,6 +224,11 @@ namespace Zentato.Inspection.Service
                         store => store.C_ID.ToString(), (devStore, store) => new { store.C_Logo, store.C_LicenseCode, store.C_Name, devStore.D_CreateOn })
                 .FirstOrDefaultAsync();
 
+            if (store_dev == null)
+            {
+                return vm;
+            }
+
             vm.StoreName = store_dev.C_Name;
             vm.DevCreateOn = store_dev.D_CreateOn;
             vm.C_Logo = store_dev.C_Logo;
