@@ -85,7 +85,7 @@ namespace Zentato.Inspection.Service
             }
             catch
             {
-                _unitOfWork.Rollback();
+                result = false;
                 throw;
             }
             finally
@@ -163,7 +163,7 @@ namespace Zentato.Inspection.Service
             }
             catch
             {
-                _unitOfWork.Rollback();
+                result = false;
                 throw;
             }
             finally
