@@ -68,6 +68,7 @@ namespace Zentato.Inspection.Service
                     throw new Exception("没有父节点数据");
                 content.C_LName = parentOrg.C_LName + "/" + content.C_Name;
                 int kid = _repository.GetMaxKid() + 1;
+                content.K_ID = kid;
                 content.C_Level = parentOrg.C_Level + "." + kid.ToString();
                 content.C_Type = parentOrg.C_Type;
                 content.C_LicenseCode = parentOrg.C_LicenseCode;
