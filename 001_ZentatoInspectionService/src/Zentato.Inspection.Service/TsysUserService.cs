@@ -403,6 +403,7 @@ namespace Zentato.Inspection.Service
             var user = await _repository.GetByIdAsync(_claims.ApiUserId);
             if (user == null) throw new Exception("退出失败");
             user.C_WechatID = null;
+            user.C_WxopenID = null;
             _repository.Update(user);
             bool result = await _repository.SaveAsync();
             if (!result)
