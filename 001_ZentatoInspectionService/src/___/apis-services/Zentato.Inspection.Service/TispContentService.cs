@@ -66,15 +66,15 @@ namespace Zentato.Inspection.Service
                 if (contentArray.Count > 0)
                     result = await _unitOfWork.RegisterRangeNew(contentArray);
 
-                if (contentGroupArray.Count > 0)
+                if (contentGroupArray.Count > 0 && (result || contentArray.Count == 0))
                     result = await _unitOfWork.RegisterRangeNew(contentGroupArray);
 
-                if (groupItemArray.Count > 0)
+                if (groupItemArray.Count > 0 && (result || contentArray.Count + contentGroupArray.Count == 0))
                     result = await _unitOfWork.RegisterRangeNew(groupItemArray);
             }
             catch
             {
-                _unitOfWork.Rollback();
+                result = false;
                 throw;
             }
             finally
