@@ -82,7 +82,7 @@ namespace Zentato.Inspection.Service
 
         public async Task<IEnumerable<TprdProdSKUViewModel>> GetConditionAsync(TprdProdSKUSearchModel searchModel)
         {
-            ExpressionStarter<TPRD_ProdSKU> predicate = PredicateBuilder.New<TPRD_ProdSKU>(true);
+            ExpressionStarter<TPRD_ProdSKU> predicate = PredicateBuilder.New<TPRD_ProdSKU>(i => i.C_Status == "1");
 
             if (searchModel.C_TypeCode.HasValue && !Guid.Empty.Equals(searchModel.C_TypeCode))
                 predicate = predicate.And(i => i.C_TypeCode.Equals(searchModel.C_TypeCode));
