@@ -71,19 +71,16 @@ namespace Zentato.Inspection.Service
                         D_CreateOn = System.DateTime.Now,
                         C_Status = viewModel.DeviceStatus
                     };
-                    bResult = await _unitOfWork.RegisterNew(device);
+                    bResult = bResult && await _unitOfWork.RegisterNew(device);
                 }
+                if (bResult)
+                    await _unitOfWork.CommitAsync();
+                else throw new Exception("创建失败");
             }
             catch
             {
                 _unitOfWork.Rollback();
                 throw;
-            }
-            finally
-            {
-                if (bResult)
-                    await _unitOfWork.CommitAsync();
-                else _unitOfWork.Rollback();
             }
         }
 
