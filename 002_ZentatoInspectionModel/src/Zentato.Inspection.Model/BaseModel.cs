@@ -28,7 +28,7 @@ namespace Zentato.Inspection.Model
         /// <returns></returns>
         public List<Option> GetInspectionContentoptions(string content)
         {
-            if (content != null && content.Contains("0/0.1/"))
+            if (content != null && content.Contains("0/0.1/") && content.Contains("（"))
             {
                 var option = content.Split('（')[1].TrimStart('（').TrimEnd('）').Split('/').ToList();
 
