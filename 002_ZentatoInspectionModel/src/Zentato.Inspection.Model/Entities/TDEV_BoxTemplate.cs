@@ -43,7 +43,6 @@ namespace Zentato.Inspection.Model.Entities
            public string C_OfficialWebsiteUrl { get; set; }
            public int? I_ValiDays { get; set; }
            [Required]
-           [MaxLength(1)]
            public int I_ProtocolType { get; set; }       
            public int? I_Sort { get; set; }
            [Display(Name = "备注")]
