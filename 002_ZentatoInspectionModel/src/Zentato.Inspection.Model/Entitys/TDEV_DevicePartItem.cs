@@ -71,7 +71,6 @@ namespace Zentato.Inspection.Model.Entities
         /// </summary>
         [Display(Name = "状态")]
         [Required]
-        [MaxLength(1)]
         public char C_Status { get; set; } = '1';
     }
 }
