@@ -30,7 +30,6 @@ namespace Zentato.Inspection.Model.Entities
         /// <summary>
         /// 模板档案类型：1:基础信息模板；2:二维码模板；3:三维资料；4:3D模型；5:零配件；0:其它
         /// </summary>
-        [MaxLength(1)]
         public char C_Type { get; set; }
 
         /// <summary>
