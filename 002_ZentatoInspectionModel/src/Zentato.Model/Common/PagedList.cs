@@ -26,7 +26,8 @@ namespace Zentato.Inspection.Model.Common
         public static PagedList<T> Create(List<T> source, int pageNumber, int pageSize)
         {
             var count = source.Count();
-            var pageList = new PagedList<T>(source, count, pageNumber, pageSize);
+            var items = source.Skip((pageNumber - 1) * pageSize).Take(pageSize).ToList();
+            var pageList = new PagedList<T>(items, count, pageNumber, pageSize);
             return pageList;
         }
 
