@@ -17,7 +17,8 @@ namespace Zentato.Core.Common
             var pixelsPerModule = Math.Max(1, Math.Min(width, height) / data.ModuleMatrix.Count);
             var png = new PngByteQRCode(data).GetGraphic(pixelsPerModule);
 
-            var relativePath = Path.Combine(HelperSettings.Get("QRCode:Path") ?? "qrcode", content + ".png").Replace('\\', '/');
+            var fileName = string.Join("_", content.Split(Path.GetInvalidFileNameChars())).Replace('\\', '_').Replace('/', '_');
+            var relativePath = Path.Combine(HelperSettings.Get("QRCode:Path") ?? "qrcode", fileName + ".png").Replace('\\', '/');
             var fullPath = Path.Combine(HelperSettings.Get("QRCode:Folder") ?? "wwwroot", relativePath);
             Directory.CreateDirectory(Path.GetDirectoryName(fullPath));
             File.WriteAllBytes(fullPath, png);
