@@ -194,8 +194,8 @@ namespace Zentato.Inspection.Repository
                 .Join(DbContext.GetDbSet<TSYS_Role>().AsNoTracking().Where(r => r.C_Name == roleName && r.C_Status != "0"),
                     x => x.C_RoleCode, r => r.C_Code, (x, r) => new { x.u, r.C_Code })
                 .ToListAsync();
-            var holder = holders.OrderBy(h => configured.First(c => c.UserId == h.u.C_UserID.ToString()).Sort ?? int.MaxValue)
-                .ThenBy(h => configured.FindIndex(c => c.UserId == h.u.C_UserID.ToString()))
+            var holder = holders.OrderBy(h => configured.First(c => Guid.TryParse(c.UserId, out var cid) && cid == h.u.C_UserID).Sort ?? int.MaxValue)
+                .ThenBy(h => configured.FindIndex(c => Guid.TryParse(c.UserId, out var cid) && cid == h.u.C_UserID))
                 .FirstOrDefault();
             if (holder == null)
                 return null;
