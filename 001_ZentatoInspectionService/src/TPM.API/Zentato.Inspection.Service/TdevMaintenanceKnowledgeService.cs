@@ -228,6 +228,8 @@ namespace Zentato.Inspection.Service
 
             var predicate = PredicateBuilder.New<TDEV_MaintenanceKnowledge>(true);
 
+            predicate = predicate.And(i => i.C_Status == "1");
+
 
 
             if (!string.IsNullOrEmpty(searchModel.C_DevTempCode))
