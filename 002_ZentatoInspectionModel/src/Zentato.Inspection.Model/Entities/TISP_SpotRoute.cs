@@ -54,7 +54,6 @@ namespace Zentato.Inspection.Model.Entities
         /// Logic Delete Flag : 1:Active,0:Deleted
         /// </summary>
         [Required]
-        [MaxLength(1)]
         public char C_Status { get; set; } = '1';
 
         [ForeignKey("C_RouteCode")]

@@ -30,7 +30,6 @@ namespace Zentato.Inspection.Model.Entities
         /// 状态,0:无效;1:有效
         /// </summary>
         [Required]
-        [MaxLength(1)]
         public char C_Status { get; set; } = '1';
         /// <summary>
         /// 创建人
