@@ -135,6 +135,7 @@ namespace Zentato.Inspection.Tests.Box
             var drawing = (await service.GetConditionAsync(new TdevDeviceTempArchivesSearchModel { C_DevTempCode = template, C_Name = "图" })).Single();
             await service.DeleteAsync(drawing.C_ID);
             Assert.DoesNotContain(await service.GetAllAsync(), a => a.C_DevTempCode == template);
+            Assert.Empty(await service.GetConditionAsync(new TdevDeviceTempArchivesSearchModel { C_DevTempCode = template }));
             Assert.Equal("没有此数据", (await Assert.ThrowsAsync<Exception>(() => service.UpdateAsync(Unique(), new TdevDeviceTempArchivesUpdateModel()))).Message);
             Assert.Equal("没有此数据", (await Assert.ThrowsAsync<Exception>(() => service.DeleteAsync(Unique()))).Message);
         }
@@ -163,6 +164,7 @@ namespace Zentato.Inspection.Tests.Box
             await service.DeleteAsync(list[0].C_ID);
             Assert.Equal("0", (await service.GetByIdAsync(Guid.Parse(bearing.C_ID))).C_Status);
             Assert.DoesNotContain(await service.GetAllAsync(), p => p.C_DevTempCode == template);
+            Assert.Empty(await service.GetConditionAsync(search));
             Assert.Equal("没有此数据", (await Assert.ThrowsAsync<Exception>(() => service.UpdateAsync(Unique(), new TdevDevicePartUpdateModel()))).Message);
             Assert.Equal("数据库中没有此数据", (await Assert.ThrowsAsync<Exception>(() => service.DeleteAsync(Guid.NewGuid()))).Message);
         }

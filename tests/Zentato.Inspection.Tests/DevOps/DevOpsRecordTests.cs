@@ -47,7 +47,7 @@ namespace Zentato.Inspection.Tests.DevOps
                 await session.Get<ITmtnDevOpsRecordService>().UpdataDevOpsRecordListAsync(new TmtnDevOpsRecordListUpdataModel
                 {
                     C_DevOpsCode = order, C_Status = "2",
-                    TmtnRecordItemList = new[] { new TmtnDevOpsRecordCreateModel { C_SpotDevOpsContentCode = oil, C_Record = "同意", FilePaths = new[] { "ok.png", " " }, FileNames = new[] { "准", "" } } },
+                    TmtnRecordItemList = new[] { new TmtnDevOpsRecordCreateModel { C_SpotDevOpsContentCode = oil, C_Record = "同意", FilePaths = new[] { " ", "ok.png" }, FileNames = new[] { "", "准" } } },
                 });
             }
             using (var session = _host.SignIn(site.User))
@@ -168,6 +168,7 @@ namespace Zentato.Inspection.Tests.DevOps
             await service.DeleteAsync(row.C_ID);
             await service.DeleteAsync(Guid.Parse(row.C_ID));
             Assert.DoesNotContain(await service.GetAllAsync(), r => r.C_ID == row.C_ID);
+            Assert.Empty(await service.GetConditionAsync(search));
 
             // the device's order as recorded stage by stage, with its store and the licence's device roles
             var db = session.Get<InspectionDbContext>();

@@ -217,6 +217,18 @@ namespace Zentato.Inspection.Tests.DevStore
             Assert.False(content.RunWhetherNormal);
             Assert.Equal(("滤袋", "2", "粉尘", "5"), (content.ConsumableName, content.ConsumableReplacementQuantity, content.WasteName, content.WasteProduction));
 
+            // a device with no run spot configuration, or one without the named entries, runs all the same
+            foreach (var partial in new[] { null, new TdevDevStoreRunSpotConfigViewModel { RunSpotConfigList = new[] { new RunSpot { Name = "Pressure", Value = "3" } } } })
+            {
+                var other = await CreateStore(service, "运行" + Guid.NewGuid().ToString("N"));
+                if (partial != null) await service.UpdateDevStoreRunSpotConfigAsync(other.C_ID, partial);
+                await service.DevOperateByQRCodeAsync(new DevOperateCreateModel { C_DevStoreCode = other.C_ID, C_Type = ((int)DevStoreStatusType.Accept).ToString() });
+                await service.DevOperateByQRCodeAsync(new DevOperateCreateModel { C_DevStoreCode = other.C_ID, C_Type = running });
+                var written = JsonConvert.DeserializeObject<TdevDevOpeContentViewModel>((await db.TDEV_DevOpeAccount.SingleAsync(a => a.C_DevStoreCode == other.C_ID)).C_Content);
+                Assert.Equal(partial?.RunSpotConfigList.Single().Value, written.Pressure);
+                Assert.Null(written.DrainOutletNumber);
+            }
+
             Assert.Equal("数据库中没有此数据", (await Assert.ThrowsAsync<Exception>(() => service.DevOperateByQRCodeAsync(new DevOperateCreateModel { C_DevStoreCode = "none", C_Type = running }))).Message);
         }
 
@@ -262,9 +274,10 @@ namespace Zentato.Inspection.Tests.DevStore
             Assert.Equal((store.C_Name, "风机", "某厂", 30, spot), (detail.DevStoreName, detail.C_Name, detail.C_Manufacturer, detail.I_ValiDays, detail.SpotID));
             Assert.Null(await service.GetDevStoreByQRCodeAsync(store.C_ID, Guid.NewGuid().ToString()));
 
+            // the configured ids are matched as Guids, whatever their case
             await service.UpdateDevStoreUserConfigAsync(store.C_ID, new TdevDevStoreUserConfigViewModel
             {
-                UserConfigList = new[] { new DevStoreUser { UserId = plain.C_UserID.ToString() }, new DevStoreUser { UserId = repairer.C_UserID.ToString() } }
+                UserConfigList = new[] { new DevStoreUser { UserId = plain.C_UserID.ToString() }, new DevStoreUser { UserId = repairer.C_UserID.ToString().ToUpperInvariant() } }
             });
             var found = await service.GetUserByDevStoreIdAndRoleNameAsync(store.C_ID, role.C_Name);
             Assert.Equal((repairer.C_UserID, "13800000000", role.C_Code), (found.C_UserID, found.C_Mobile, found.UserRole));

@@ -63,6 +63,7 @@ namespace Zentato.Inspection.Tests.Isp
 
             await service.DeleteAsync(east.C_ID);
             Assert.DoesNotContain(await service.GetAllAsync(), r => r.C_ID == east.C_ID);
+            Assert.Equal("西线", (await service.GetRoutesConditionAsync(new TispRouteSearchModel { C_StoreCode = store })).Single().C_Name);
         }
 
         [Fact]

@@ -97,6 +97,13 @@ namespace Zentato.Inspection.Tests.Licence
             var task = (await service.GetAllAsync()).Single(t => t.Name == name);
             Assert.Equal((user, false), (task.CreateBy, task.IsDeleted));
             Assert.Equal("0 0 2 * * ?", (await service.GetByIdAsync(task.Id)).Cron);
+            // an update applies the fields it is given; the key, the creator and the delete flag stay
+            await ((TasksQzServices)service).UpdateAsync(task.Id, new TasksQz { C_StoreCode = "S1", Name = name, Cron = "0 0 3 * * ?", BeginTime = task.BeginTime, EndTime = task.EndTime });
+            using (var other = _host.SignIn())
+            {
+                var updated = await other.Get<ITasksQzServices>().GetByIdAsync(task.Id);
+                Assert.Equal(("0 0 3 * * ?", user, false), (updated.Cron, updated.CreateBy, updated.IsDeleted));
+            }
 
             await service.DeleteAsync(task.Id);
             using (var other = _host.SignIn())

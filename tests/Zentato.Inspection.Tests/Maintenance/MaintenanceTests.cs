@@ -83,6 +83,7 @@ namespace Zentato.Inspection.Tests.Maintenance
             await plans.DeleteAsync(plan.C_ID);
             Assert.Equal("0", (await plans.GetByIdAsync(Guid.Parse(plan.C_ID))).C_Status);
             Assert.DoesNotContain(await plans.GetAllAsync(), p => p.C_ID == plan.C_ID);
+            Assert.Empty(await plans.GetConditionAsync(new TdevMaintenancePlanSearchModel { C_DevTempCode = devTemp }));
             await plans.DeleteAsync(Guid.Parse(plan.C_ID));
         }
 
@@ -131,6 +132,7 @@ namespace Zentato.Inspection.Tests.Maintenance
             await service.DeleteAsync(Guid.Parse(other.C_ID));
             Assert.Equal("0", (await service.GetByIdAsync(Guid.Parse(other.C_ID))).C_Status);
             Assert.DoesNotContain(await service.GetAllAsync(), k => k.C_DevTempCode == devTemp);
+            Assert.Empty(await service.GetConditionAsync(new TdevMaintenanceKnowledgeSearchModel { C_DevTempCode = devTemp }));
         }
 
         [Fact]

@@ -133,6 +133,7 @@ namespace Zentato.Inspection.Tests.Maintenance
             var html = await service.GetWebScadaByAsync(dev);
             Assert.Contains("id='RichTextBox1'", html);
             Assert.DoesNotContain("RichTextBox2", html);
+            Assert.Contains("id='Lable1' style='width:700px;height: 63px;z-index:126;position:absolute;top: 930px", html);   // beside its box at 920px
 
             var gateway = new Uri(_host.Services.GetRequiredService<IConfiguration>()["Fanyi:BaseAddress"]);
             using var http = new HttpClient();

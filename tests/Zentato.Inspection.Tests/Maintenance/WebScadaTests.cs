@@ -37,6 +37,7 @@ namespace Zentato.Inspection.Tests.Maintenance
             await service.DeleteAsync(page.C_ID);
             Assert.Equal('0', (await service.GetByIdAsync(page.C_ID)).C_Status);
             Assert.DoesNotContain(await service.GetAllAsync(), p => p.C_ID == page.C_ID);
+            Assert.Empty(await service.GetConditionAsync(search));
             Assert.Equal("没有此数据", (await Assert.ThrowsAsync<Exception>(() => service.DeleteAsync(page.C_ID + "x"))).Message);
         }
     }

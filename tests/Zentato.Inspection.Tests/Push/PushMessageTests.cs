@@ -58,6 +58,7 @@ namespace Zentato.Inspection.Tests.Push
         {
             var site = await PushSite.CreateAsync(_host);
             await site.AddAsync(_host, site.To(site.WeChatUser, "MSG_TYPE_012", "PUSH_TYPE_002"));
+            var bare = await PushSite.CreateAsync(_host);
             using var s = _host.SignIn(site.Mailer);
             var config = s.Get<IConfiguration>();
 
@@ -75,19 +76,22 @@ namespace Zentato.Inspection.Tests.Push
             var noSend = new ConfigurationBuilder().AddConfiguration(config).AddInMemoryCollection(new Dictionary<string, string> { ["IsSendEmail"] = "false" }).Build();
             var push = ActivatorUtilities.CreateInstance<PushMsgService>(s.Get<IServiceProvider>(), (IConfiguration)noSend);
             Assert.True(await push.PushAlarmMsgAsync(new TpushMsgModel { C_DevStoreCode = site.Device, C_MsgTypeCode = "MSG_TYPE_012" }, "检验报告", new RabbitMQModel()));
+            // a device with no recipients: the report goes to RabbitMQ all the same
+            Assert.True(await push.PushAlarmMsgAsync(new TpushMsgModel { C_DevStoreCode = bare.Device, C_MsgTypeCode = "MSG_TYPE_012" }, "检验报告", new RabbitMQModel()));
 
             var message = s.Get<InspectionDbContext>().TSYS_Message.Single(m => m.C_DevStoreCode == site.Device);
             Assert.Equal(0, message.I_MsgStatus);
             Assert.Single(s.Get<InspectionDbContext>().TMTN_PushMsgResult.Where(r => r.C_MessageCode == message.C_ID));
             Assert.Empty(await site.WeChatMessagesAsync(_host));
+            var reports = new[] { message.C_ID, s.Get<InspectionDbContext>().TSYS_Message.Single(m => m.C_DevStoreCode == bare.Device).C_ID };
             var sent = new List<JObject>();
-            for (var i = 0; i < 50 && !sent.Any(m => (string)m["C_ID"] == message.C_ID); i++)
+            for (var i = 0; i < 50 && !reports.All(id => sent.Any(m => (string)m["C_ID"] == id)); i++)
             {
                 var got = await channel.BasicGetAsync(queue, true);
                 if (got == null) await Task.Delay(100);
                 else sent.Add(JObject.Parse(Encoding.UTF8.GetString(got.Body.ToArray())));
             }
-            Assert.Equal(site.Device, (string)sent.Single(m => (string)m["C_ID"] == message.C_ID)["C_DevStoreCode"]);
+            Assert.Equal(new[] { site.Device, bare.Device }, reports.Select(id => (string)sent.Single(m => (string)m["C_ID"] == id)["C_DevStoreCode"]));
         }
 
         [Fact]
@@ -111,6 +115,15 @@ namespace Zentato.Inspection.Tests.Push
             Assert.Equal("机房点-异常", JObject.Parse(message.C_Content)["Msg"]);
             var sent = (await site.WeChatMessagesAsync(_host)).Single();
             Assert.Contains("recordItemId=" + detail.C_ID, (string)sent["miniprogram"]["pagepath"]);
+
+            // a spot bound to two devices: each device's message keeps the files
+            var second = new TDEV_DevStore { C_ID = Guid.NewGuid().ToString(), C_StoreCode = site.Store.ToString(), C_DevTempCode = site.License, C_Name = "冷却塔", C_NumberCode = "D-10", C_Status = "1", D_CreateOn = DateTime.Today };
+            db.AddRange(second, new TDEV_DevSpot { C_ID = Guid.NewGuid().ToString(), C_DevStoreCode = second.C_ID, C_SpotCode = site.Spot.ToString(), D_CreateOn = DateTime.Now });
+            await db.SaveChangesAsync();
+            var withFiles = new TpushMsgModel { C_MsgTypeCode = "MSG_TYPE_005", Msg = "维保", Subject = "维保", GenerationType = 2, FileList = new List<MessageFile> { new MessageFile { Type = "1", Url = "fix.jpg" } } };
+            await push.PushRecordMsgAsync("MSG_TYPE_005", null, withFiles, site.Spot.ToString());
+            Assert.Equal(new[] { 1, 1 }, db.TSYS_Message.Where(m => m.C_MsgTypeCode == "MSG_TYPE_005" && (m.C_DevStoreCode == site.Device || m.C_DevStoreCode == second.C_ID))
+                .Select(m => db.TSYS_MessageFile.Count(f => f.C_MessageCode == m.C_ID)));
 
             // a spot with no device: the users of the record's spot
             detail = new TispRecordItemAlarmDetailViewModel { C_ID = item, SpotName = "B点", SpotNumber = "P-2", SecurityStatus = "3" };

@@ -185,6 +185,9 @@ namespace Zentato.Inspection.Tests.Push
             Assert.Equal(("异响", "李工"), (detail.RepairOrderRecordItems.Single().C_RepairRecord, detail.RepairOrderRecordItems.Single().CreateUserName));
             Assert.Equal(("门店" + site.License, "logo.png", DateTime.Today), (detail.StoreName, detail.C_Logo, detail.DevCreateOn));
             Assert.Equal(("李工 138 ", "王工 139 "), (detail.DevManager, detail.DevOpser));
+            // a device that is no longer in the store: the order's records without the store's details
+            detail = await s.Get<ITmtnRepairOrderItemService>().GetRepairOrderItemAsync(Guid.NewGuid().ToString(), order.C_ID);
+            Assert.Equal(("异响", (string)null), (detail.RepairOrderRecordItems.Single().C_RepairRecord, detail.StoreName));
         }
     }
 }

@@ -51,6 +51,20 @@ namespace Zentato.Inspection.Tests.Record
             // the abnormal item is pushed to the device of its spot
             var pushed = session.Get<InspectionDbContext>().TSYS_Message.Single(m => m.C_DevStoreCode == site.Device);
             Assert.Equal(("MSG_TYPE_003", "配电房-异常"), (pushed.C_MsgTypeCode, (string)JObject.Parse(pushed.C_Content)["Msg"]));
+
+            // an abnormal item of a spot that isn't registered has no alarm detail to push: the items after it are stored all the same
+            var unregistered = Guid.NewGuid();
+            await service.CreateRecordAsync(new TispRecordCreateViewModel
+            {
+                C_SpotCode = unregistered,
+                TispRecordItemList = new[]
+                {
+                    new TispRecordItemCreateViewModel { C_ContentCode = site.Extinguisher, C_Status = "0" },
+                    new TispRecordItemCreateViewModel { C_ContentCode = site.Hydrant, C_Status = "1" },
+                }
+            });
+            var db = session.Get<InspectionDbContext>();
+            Assert.Equal(2, db.TISP_RecordItem.Count(i => db.TISP_Record.Any(r => r.C_ID == i.C_RecordCode && r.C_SpotCode == unregistered)));
         }
 
         [Fact]

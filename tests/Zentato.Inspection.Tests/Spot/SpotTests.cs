@@ -214,6 +214,9 @@ namespace Zentato.Inspection.Tests.Spot
             Assert.Equal("此二维码已经分配给了巡检点", error.Message);
             await service.UpdateConfigureSpotAsync(elsewhere.C_Code, new TispSpotConfigureUpdateViewModel { C_QRCode = qr });
             Assert.Equal(qr, (await service.GetByIdAsync(elsewhere.C_Code)).C_QRCode);
+            // a spot's code can be cleared
+            await service.UpdateConfigureSpotAsync(b.C_Code, new TispSpotConfigureUpdateViewModel { C_QRCode = "" });
+            Assert.Equal("", (await service.GetByIdAsync(b.C_Code)).C_QRCode);
             Assert.Equal("没有此巡检点", (await Assert.ThrowsAsync<Exception>(() => service.UpdateConfigureSpotAsync(Guid.NewGuid(), new TispSpotConfigureUpdateViewModel()))).Message);
 
             var spots = (TispSpotService)service;

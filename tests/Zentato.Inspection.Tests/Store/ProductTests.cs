@@ -123,6 +123,7 @@ namespace Zentato.Inspection.Tests.Store
             await service.DeleteAsync(created.C_SKUCode);
             Assert.Equal("0", (await service.GetByIdAsync(created.C_SKUCode)).C_Status);
             Assert.DoesNotContain(await service.GetAllAsync(), x => x.C_SKUCode == created.C_SKUCode);
+            Assert.Empty(await service.GetConditionAsync(new TprdProdSKUSearchModel { C_Name = name }));
         }
 
         [Fact]

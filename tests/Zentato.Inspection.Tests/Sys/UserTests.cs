@@ -157,6 +157,7 @@ namespace Zentato.Inspection.Tests.Sys
             Assert.Equal("gzh", (await users.GetByIdAsync(user.C_UserID)).C_WechatID);
             await users.LogOutByAsync();
             Assert.Null((await users.GetByIdAsync(user.C_UserID)).C_WechatID);
+            Assert.True(await users.IsNeedAuth());   // logged out, the mini program asks for the openid again
 
             using var stranger = _host.SignIn();
             Assert.Equal("获取用户失败", (await Assert.ThrowsAsync<Exception>(() => stranger.Get<ITsysUserService>().IsNeedAuth())).Message);
