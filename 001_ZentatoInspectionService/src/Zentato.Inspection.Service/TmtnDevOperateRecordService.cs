@@ -293,6 +293,11 @@ namespace Zentato.Inspection.Service
                 store => store.C_ID.ToString(),
                 (devStore, store) => new { C_Logo = store.C_Logo, C_LicenseCode = store.C_LicenseCode, C_Name = store.C_Name, D_CreateOn = devStore.D_CreateOn }).FirstOrDefaultAsync();
 
+            if (store_dev == null)
+            {
+                return vm;
+            }
+
             vm.StoreName = store_dev.C_Name;
             vm.DevCreateOn = store_dev.D_CreateOn;
             vm.C_Logo = store_dev.C_Logo;

@@ -194,6 +194,10 @@ namespace Zentato.Inspection.Tests.DevOps
             Assert.Equal(new[] { "1", "2" }, detail.DevOpsRecordSolidWasteItems.Select(w => w.SolidWasteNumber));
             Assert.Equal(("门店" + site.Store, "logo.png", DateTime.Today), (detail.StoreName, detail.C_Logo, detail.DevCreateOn));
             Assert.Equal(("张工 139 ", "张工 139 "), (detail.DevManager, detail.DevOpser));
+            // a device with no store row still shows its records
+            detail = await service.GetDevOpsRecordItemAsync(Guid.NewGuid().ToString(), order.C_ID);
+            Assert.Equal(2, detail.DevOpsRecordItems.Count());
+            Assert.Null(detail.StoreName);
         }
 
         [Fact]
