@@ -153,6 +153,7 @@ namespace Zentato.Inspection.Service
             bool result = false;
             try
             {
+                _unitOfWork.BeginTransaction();
                 await _repository.DeleteByDevIdAsync(updateModel.C_DevStoreCode);
 
                 IList<TDEV_DevSpot> contentList= new List<TDEV_DevSpot>();
@@ -174,10 +175,11 @@ namespace Zentato.Inspection.Service
                     }
                     result = await _repository.CreateRangeAsync(contentList) > 0;
                 }
+                await _unitOfWork.CommitAsync();
             }
             catch (Exception)
             {
-                
+                _unitOfWork.Rollback();
                 throw new Exception("创建失败");
             }
             finally

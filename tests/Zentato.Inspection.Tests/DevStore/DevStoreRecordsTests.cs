@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -148,6 +149,9 @@ namespace Zentato.Inspection.Tests.DevStore
             await service.UpdateDevSpotAsync(new TdevDevSpotsUpdateModel { C_DevStoreCode = device, SpotCodeList = spots.Skip(1).Select(x => x.C_Code.ToString()).ToList() });
             var links = (await service.GetConditionAsync(new TdevDevSpotSearchModel { C_DevStoreCode = device, IsPagination = false })).ToList();
             Assert.Equal(new[] { "点位2", "点位3" }, links.Select(l => l.C_SpotName).OrderBy(n => n));
+            // a list that can't be stored leaves the device's spots as they were
+            await Assert.ThrowsAsync<Exception>(() => service.UpdateDevSpotAsync(new TdevDevSpotsUpdateModel { C_DevStoreCode = device, SpotCodeList = new List<string> { null } }));
+            Assert.Equal(2, (await service.GetConditionAsync(new TdevDevSpotSearchModel { C_DevStoreCode = device, IsPagination = false })).Count());
 
             // deleting by code removes the link and disables its spot, in one transaction
             var third = links.Single(l => l.C_SpotName == "点位3");
