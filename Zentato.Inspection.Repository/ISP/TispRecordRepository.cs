@@ -27,6 +27,11 @@ namespace Zentato.Inspection.Repository
         Task<IEnumerable<TispRecordDetailViewModel>> GetRecordsConditionAsync(TispRecordSearchModel searchModel);
 
         /// <summary>
+        /// 门店巡检点的全部巡检记录
+        /// </summary>
+        Task<IEnumerable<TISP_Record>> GetByStoreCodeAsync(string storeCode);
+
+        /// <summary>
         /// 门店的巡检点（含绑定的设备）及各自最近一次巡检记录；分页时回填 TotalCount
         /// </summary>
         Task<IEnumerable<AllSpotRecordWithDevViewModel>> GetAllSpotRecordAsync(AllSpotRecordSearchModel searchModel);
@@ -94,6 +99,8 @@ namespace Zentato.Inspection.Repository
             join s in DbContext.GetDbSet<TISP_Spot>() on r.C_SpotCode equals s.C_Code
             where s.C_StoreCode == storeCode
             select r;
+
+        public async Task<IEnumerable<TISP_Record>> GetByStoreCodeAsync(string storeCode) => await StoreRecords(storeCode).ToListAsync();
 
         private IQueryable<TISP_Spot> StoreSpots(string storeCode) =>
             DbContext.GetDbSet<TISP_Spot>().AsNoTracking().Where(s => s.C_StoreCode == storeCode && s.C_Status != "0");

@@ -199,7 +199,7 @@ namespace Zentato.Inspection.Service
         /// <returns></returns>
         public async Task<IEnumerable<TispRecordViewModel>> GetAllAsync(string storeCode)
         {
-            var pagedList = await _repository.GetAllAsync();
+            var pagedList = await _repository.GetByStoreCodeAsync(storeCode);
 
             var recordDtoList = _mapper.Map<IEnumerable<TispRecordViewModel>>(pagedList);
 

@@ -70,11 +70,12 @@ namespace Zentato.Inspection.Tests.Record
         [Fact]
         public async Task ManageRecords()
         {
+            var site = await RecordSite.CreateAsync(_host);
             var user = Guid.NewGuid();
             using var session = _host.SignIn(user);
             var service = session.Get<ITispRecordService>();
             var id = Guid.NewGuid();
-            var spot = Guid.NewGuid();
+            var spot = site.SpotA;
 
             await service.CreateOneAsync(new TispRecordViewModel { C_ID = id, C_SpotCode = spot, C_Status = "1" });
             var created = await service.GetRecordAsync(id);
@@ -84,7 +85,8 @@ namespace Zentato.Inspection.Tests.Record
                 new TispRecordViewModel { C_SpotCode = spot, C_CreateBy = user, C_Status = "1" },
                 new TispRecordViewModel { C_SpotCode = spot, C_CreateBy = user, C_Status = "2" },
             });
-            Assert.Equal(new[] { "1", "1", "2" }, (await service.GetAllAsync(null)).Where(r => r.C_SpotCode == spot).Select(r => r.C_Status).OrderBy(s => s));
+            Assert.Equal(new[] { "1", "1", "2" }, (await service.GetAllAsync(site.Store)).Where(r => r.C_SpotCode == spot).Select(r => r.C_Status).OrderBy(s => s));
+            Assert.Empty(await service.GetAllAsync(Guid.NewGuid().ToString()));
 
             await service.UpdateAsync(id, new TispRecordUpdateViewModel { C_Status = "2" });
             Assert.Equal("2", (await service.GetByIdAsync(id)).C_Status);
