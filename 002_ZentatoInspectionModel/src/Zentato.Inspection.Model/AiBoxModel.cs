@@ -35,7 +35,7 @@ namespace Zentato.Inspection.Model
         /// <summary>
         /// 出厂日期
         /// </summary>
-        public DateTime DProdDate { get; set; }
+        public DateTime? DProdDate { get; set; }
 
         /// <summary>
         /// 设备模板编码（外键关联设备模板taic_template的c_code字段）

@@ -63,6 +63,9 @@ namespace Zentato.Inspection.Tests.Screen
             box.CCfgUrl = "http://localhost/cfg";
             Assert.True(await service.UpdateAiBox(box.CId, box));
             Assert.Equal("http://localhost/cfg", (await service.GetAiBox(box.CId)).CCfgUrl);
+            box.DProdDate = null;
+            Assert.True(await service.UpdateAiBox(box.CId, box));
+            Assert.Null((await service.GetAiBox(box.CId)).DProdDate);
 
             Assert.True(await service.DelAiBox(box.CId));
             Assert.Equal(0, (await service.GetAiBox(box.CId)).CStatus);

@@ -58,7 +58,7 @@ namespace Zentato.Inspection.Model.Entities
            /// Nullable:True
            /// </summary>
            [Column("D_ProdDate", TypeName="datetime")]
-           public DateTime DProdDate { get; set; }
+           public DateTime? DProdDate { get; set; }
 
            /// <summary>
            /// Desc:AI盒子模板编码
