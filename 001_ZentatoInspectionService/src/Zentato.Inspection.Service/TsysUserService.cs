@@ -125,7 +125,7 @@ namespace Zentato.Inspection.Service
             user.C_UserName = user.C_UserID.ToString();
             user.C_IDNum = GenerateHelper.generate();
             user.C_LicenseCode = user.C_LicenseCode ?? _claims.Linsence;
-            user.C_Password = EncryptUtil.Encrypt("123456").ToLower();
+            user.C_Password = EncryptUtil.Encrypt(HelperSettings.Get("User:DefaultPassword")).ToLower();
             user.C_CreateBy = _claims.ApiUserId;
             user.D_CreateOn = DateTime.Now;
             user.C_Status = "1";
@@ -308,7 +308,7 @@ namespace Zentato.Inspection.Service
             user.C_LastUpdatedBy = _claims.ApiUserId;
             user.D_LastUpdatedOn = DateTime.Now;
 
-            user.C_Password = EncryptUtil.Encrypt("123456").ToLower();
+            user.C_Password = EncryptUtil.Encrypt(HelperSettings.Get("User:DefaultPassword")).ToLower();
             //重置微信openid
             user.C_WechatID = string.Empty;
 

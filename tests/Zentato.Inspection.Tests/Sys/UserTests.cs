@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Microsoft.Extensions.Configuration;
 using Xunit;
 using Zentato.Inspection.Model;
 using Zentato.Inspection.Model.Entities;
@@ -138,6 +139,18 @@ namespace Zentato.Inspection.Tests.Sys
             await users.ResetPasswordAsync(user.C_UserID);
             Assert.Equal(Seed.Md5("123456"), (await users.GetByIdAsync(user.C_UserID)).C_Password);
             Assert.Equal("", (await users.GetByIdAsync(user.C_UserID)).C_WechatID);
+            // the password a reset sets is the one of the settings
+            var settings = s.Get<IConfiguration>();
+            settings["User:DefaultPassword"] = "初始密码";
+            try
+            {
+                await users.ResetPasswordAsync(user.C_UserID);
+            }
+            finally
+            {
+                settings["User:DefaultPassword"] = "123456";
+            }
+            Assert.Equal(Seed.Md5("初始密码"), (await users.GetByIdAsync(user.C_UserID)).C_Password);
         }
 
         [Fact]
